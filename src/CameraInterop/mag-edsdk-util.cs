@@ -1,0 +1,1079 @@
+/*
+ * Wraps a camera maker's native imaging SDK so photo files can be read for exposure settings and a
+ * thumbnail, and adds a settings control and saved window settings. CameraController declares the
+ * native entry points, exposes each through a thin virtual wrapper that returns the raw SDK error
+ * code, and builds typed property readers on top of these. ReadCameraInfo chains them: it opens a
+ * file stream, creates an image reference, reads several properties into FileInf.Reg, renders the
+ * thumbnail into a pinned buffer, and always releases its handles at the end. The SDK is
+ * initialized in the constructor and must stay initialized until ClearHandlerAndTerminate.
+ * DebugOptionsControl mirrors a DebugOptions flag set in a checked list, and AppSettings stores
+ * main-window geometry as user-scoped settings.
+ */
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using CameraSdk;
+using Configuration;
+
+/// <summary>
+/// Things related to Canon Digital cameras.
+/// </summary>
+namespace CameraInterop
+{
+	/// <summary>
+	/// Interface class to the Canon Digital Camera SDK.
+	/// </summary>
+	public class CameraController
+	{
+		/// <summary>
+		/// Static, so it is shared by every controller; each new CameraController sets it back to
+		/// null.
+		/// </summary>
+		public static Form MainForm;
+		public static System.Collections.ArrayList CameraList;
+
+		#region Externals
+		/// <summary>
+		/// Every import names the same relative library path. The library is loaded on the first
+		/// call to any of them, and a load failure shows up as an exception at that call, not when
+		/// the class is created.
+		/// </summary>
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsInitializeSDK();
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsTerminateSDK();
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsSetCameraAddedHandler(CameraApi.ContextCallback cameraAddedHandler, IntPtr context);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsSetPropertyEventHandler(IntPtr camera, uint @event, CameraApi.StatusCallback propertyEventHandler, IntPtr context);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsSetObjectEventHandler(IntPtr camera, uint @event, CameraApi.TransferCallback objectEventHandler, IntPtr context);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsSetCameraStateEventHandler(IntPtr camera, uint @event, CameraApi.ItemCallback stateEventHandler, IntPtr context);
+
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsGetCameraList(out IntPtr outCameraListRef);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsGetChildCount(IntPtr inRef, out int outCount);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsGetChildAtIndex(IntPtr inRef, int inIndex, out IntPtr outRef);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsGetDeviceInfo(IntPtr inCameraRef, out CameraApi.DeviceInfo outDeviceInfo);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsOpenSession(IntPtr camera);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsCloseSession(IntPtr camera);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsRelease(IntPtr inRef);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsGetPropertySize(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.DataType outDataType, out int outSize);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsGetPropertyData(IntPtr inRef, uint inPropertyID, int inParam, int inPropertySize, IntPtr outPropertyData);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsGetDirectoryItemInfo(IntPtr inRef, out CameraApi.Descriptor outDirItemInfo);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsSendCommand(IntPtr camera, uint inCommand, int inParam);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsSendStatusCommand(IntPtr camera, uint inCommand, int inParam);
+		/// <summary>
+		/// AsAny marshals the managed object's contents directly, so inPropertySize must match the
+		/// size the SDK expects for the property.
+		/// </summary>
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsSetPropertyData(IntPtr inRef, uint inPropertyID, int inParam, int inPropertySize, [In, MarshalAs(UnmanagedType.AsAny)] object inPropertyData);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsGetPropertyDesc(IntPtr inRef, uint inPropertyID, out CameraApi.PictureStyleInfo outPropertyDesc);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsCreateFileStream(string inFileName, CameraApi.FileCreateDisposition inCreateDisposition, CameraApi.AccessMode inDesiredAccess, out IntPtr outStream);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsSetProgressCallback(IntPtr outputRef, CameraApi.DataCallback progressCallback, CameraApi.ReportMode progressOption, IntPtr context);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsDownload(IntPtr inRef, uint inReadSize, IntPtr outStream);
+		[DllImport("EDSDKDll2.7/EDSDK.dll", EntryPoint = "EdsCreateImageRef")]
+		static extern uint EdsCreateImageRef(IntPtr inStreamRef, out IntPtr outImageRef);
+		[DllImport("EDSDKDll2.7/EDSDK.dll", EntryPoint = "EdsGetImageInfo")]
+		static extern uint EdsGetImageInfo(IntPtr inImageRef, CameraApi.ImageType inImageSource, out CameraApi.ShutterInfo outImageInfo);
+		[DllImport("EDSDKDll2.7/EDSDK.dll", EntryPoint = "EdsCreateMemoryStreamFromPointer")]
+		static extern uint EdsCreateMemoryStreamFromPointer(IntPtr inUserBuffer, uint inBufferSize, out IntPtr outStream);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsGetImage(IntPtr inImageRef, CameraApi.ImageType inImageSource, CameraApi.FileFormat inImageType, CameraApi.Rect2 inSrcRect, CameraApi.Dimension inDstSize, IntPtr outStreamRef);
+		[DllImport("EDSDKDll2.7/EDSDK.dll", EntryPoint = "EdsGetPointer")]
+		static extern uint EdsGetPointer(IntPtr inStreamRef, out IntPtr outPointer);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsDownloadThumbnail(IntPtr inDirItemRef, IntPtr outStream);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsGetLength(IntPtr inStreamRef, out uint outLength);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsCreateMemoryStream(uint bufferSize, out IntPtr outStream);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsCreateEvfImageRef(IntPtr inStreamRef, out IntPtr outEvfImageRef);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsDownloadEvfImage(IntPtr inRef, IntPtr outStream);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsDownloadCancel(IntPtr inRef);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsDownloadComplete(IntPtr inRef);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsSetCapacity(IntPtr inVolumeRef, CameraApi.FocusFrame inCapacity);
+		[DllImport("EDSDKDll2.7/EDSDK.dll")]
+		static extern uint EdsGetVolumeInfo(IntPtr inVolumeRef, out CameraApi.FileInfo2 outVolumeInfo);
+		#endregion
+		#region Api Calling Functions
+		/// <summary>
+		/// This and the other wrappers in this region return the SDK's error code unchanged.
+		/// Callers in this class treat 0 as success and anything else as failure.
+		/// </summary>
+		public virtual uint Initialize()
+		{
+			return EdsInitializeSDK();
+		}
+
+		public virtual uint Terminate()
+		{
+			return EdsTerminateSDK();
+		}
+
+		public virtual uint SetCameraAdded(CameraApi.ContextCallback inCameraAddedHandler, IntPtr inContext)
+		{
+			return EdsSetCameraAddedHandler(inCameraAddedHandler, IntPtr.Zero);
+		}
+
+		public virtual uint SetPropertyEvent(IntPtr inCamera, uint @event, CameraApi.StatusCallback inPropertyEventHandler, IntPtr inContext)
+		{
+			return EdsSetPropertyEventHandler(inCamera, @event, inPropertyEventHandler, inContext);
+		}
+
+		public virtual uint SetObjectEvent(IntPtr inCamera, uint @event, CameraApi.TransferCallback inObjectEventHandler, IntPtr inContext)
+		{
+			return EdsSetObjectEventHandler(inCamera, @event, inObjectEventHandler, inContext);
+		}
+
+		public virtual uint SetCameraStateEvent(IntPtr inCamera, uint @event, CameraApi.ItemCallback inStateEventHandler, IntPtr inContext)
+		{
+			return EdsSetCameraStateEventHandler(inCamera, @event, inStateEventHandler, inContext);
+		}
+
+		public virtual uint ReadCameraList(out IntPtr outCameraListRef)
+		{
+			return EdsGetCameraList(out outCameraListRef);
+		}
+
+		public virtual uint ReadChildCount(IntPtr inRef, out int outCount)
+		{
+			return EdsGetChildCount(inRef, out outCount);
+		}
+
+		public virtual uint ReadChildAtIndex(IntPtr inRef, int inIndex, out IntPtr outRef)
+		{
+			return EdsGetChildAtIndex(inRef, inIndex, out outRef);
+		}
+
+		public virtual uint ReadDeviceInfo(IntPtr inCameraRef, out CameraApi.DeviceInfo outDeviceInfo)
+		{
+			return EdsGetDeviceInfo(inCameraRef, out outDeviceInfo);
+		}
+
+		public virtual uint OpenSessionHandle(IntPtr inCamera)
+		{
+			return EdsOpenSession(inCamera);
+		}
+
+		public virtual uint CloseSessionHandle(IntPtr inCamera)
+		{
+			return EdsCloseSession(inCamera);
+		}
+		
+		public virtual uint ReleaseHandle(IntPtr inRef)
+		{
+			return EdsRelease(inRef);
+		}
+
+		public virtual uint ReadPropertySize(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.DataType outDataType, out int outSize)
+		{
+			return EdsGetPropertySize(inRef, inPropertyID, inParam, out outDataType, out outSize);
+		}
+
+		/// <summary>
+		/// Allocates an unmanaged block the size of a uint, lets the SDK fill it, copies it back
+		/// and frees it. outValue is read from the block even when err is non-zero, so callers must
+		/// check the return code before trusting the value.
+		/// </summary>
+		public virtual uint GetPropertyUInt(IntPtr inRef, uint inPropertyID, int inParam, out uint outValue)
+		{
+			int iMemSize = Marshal.SizeOf(typeof(uint));
+			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
+			uint err = EdsGetPropertyData(inRef, inPropertyID, inParam, iMemSize, iPropertyData);
+			outValue = (uint)Marshal.PtrToStructure(iPropertyData, typeof(uint));
+			Marshal.FreeHGlobal(iPropertyData);
+			return err;
+		}
+
+		/// <summary>
+		/// Same allocate, fill, copy and free pattern as GetPropertyUInt, sized to ColorData. The
+		/// result is copied out whether or not the call succeeded.
+		/// </summary>
+		public virtual uint GetPropertyItemA(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.ColorData outValue)
+		{
+			int iMemSize = Marshal.SizeOf(typeof(CameraApi.ColorData));
+			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
+			uint err = EdsGetPropertyData(inRef, inPropertyID, inParam, iMemSize, iPropertyData);
+			outValue = (CameraApi.ColorData)Marshal.PtrToStructure(iPropertyData, typeof(CameraApi.ColorData));
+			Marshal.FreeHGlobal(iPropertyData);
+			return err;
+		}
+
+		/// <summary>
+		/// Uses a fixed 256-byte block and reads it as a null-terminated ANSI string, so the
+		/// property text must fit in that block.
+		/// </summary>
+		public virtual uint GetPropertyString(IntPtr inRef, uint inPropertyID, int inParam, out string outValue)
+		{
+			IntPtr iPropertyData = Marshal.AllocHGlobal(256);
+			uint err = EdsGetPropertyData(inRef, inPropertyID, inParam, 256, iPropertyData);
+			outValue = Marshal.PtrToStringAnsi(iPropertyData);
+			Marshal.FreeHGlobal(iPropertyData);
+			return err;
+		}
+
+		/// <summary>
+		/// Unlike the fixed-size readers, this one first asks the SDK for the property's size and
+		/// allocates exactly that much. On error it returns a default Header rather than copying
+		/// from the block.
+		/// </summary>
+		public virtual uint GetPropertyBlock(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Header outValue)
+		{
+			int iMemSize = 0;
+			CameraApi.DataType iDataType;
+			uint err = EdsGetPropertySize(inRef, inPropertyID, 0, out iDataType, out iMemSize);
+			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
+			err = EdsGetPropertyData(inRef, inPropertyID, inParam, iMemSize, iPropertyData);
+			if (err == 0)
+			{
+				outValue = (CameraApi.Header)Marshal.PtrToStructure(iPropertyData, typeof(CameraApi.Header));
+			}
+			else
+			{
+				outValue = new CameraApi.Header();
+			}
+			Marshal.FreeHGlobal(iPropertyData);
+			return err;
+		}
+
+		/// <summary>
+		/// ReadCameraInfo uses this reader for its ratio-valued properties, dividing Index by
+		/// Value. As with the others, outValue is filled even on failure.
+		/// </summary>
+		public virtual uint GetPropertyItemB(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.PropertyValue outValue)
+		{
+			int iMemSize = Marshal.SizeOf(typeof(CameraApi.PropertyValue));
+			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
+			uint err = EdsGetPropertyData(inRef, inPropertyID, inParam, iMemSize, iPropertyData);
+			outValue = (CameraApi.PropertyValue)Marshal.PtrToStructure(iPropertyData, typeof(CameraApi.PropertyValue));
+			Marshal.FreeHGlobal(iPropertyData);
+			return err;
+		}
+
+		public virtual uint GetPropertyItemC(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Size2 outValue)
+		{
+			int iMemSize = Marshal.SizeOf(typeof(CameraApi.Size2));
+			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
+			uint err = EdsGetPropertyData(inRef, inPropertyID, inParam, iMemSize, iPropertyData);
+			outValue = (CameraApi.Size2)Marshal.PtrToStructure(iPropertyData, typeof(CameraApi.Size2));
+			Marshal.FreeHGlobal(iPropertyData);
+			return err;
+		}
+
+		public virtual uint GetPropertyItemD(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Rect2 outValue)
+		{
+			int iMemSize = Marshal.SizeOf(typeof(CameraApi.Rect2));
+			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
+			uint err = EdsGetPropertyData(inRef, inPropertyID, inParam, iMemSize, iPropertyData);
+			outValue = (CameraApi.Rect2)Marshal.PtrToStructure(iPropertyData, typeof(CameraApi.Rect2));
+			Marshal.FreeHGlobal(iPropertyData);
+			return err;
+		}
+
+		public virtual uint GetPropertyItemE(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Dimension outValue)
+		{
+			int iMemSize = Marshal.SizeOf(typeof(CameraApi.Dimension));
+			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
+			uint err = EdsGetPropertyData(inRef, inPropertyID, inParam, iMemSize, iPropertyData);
+			outValue = (CameraApi.Dimension)Marshal.PtrToStructure(iPropertyData, typeof(CameraApi.Dimension));
+			Marshal.FreeHGlobal(iPropertyData);
+			return err;
+		}
+
+		public virtual uint GetPropertyItemF(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Frame outValue)
+		{
+			int iMemSize = Marshal.SizeOf(typeof(CameraApi.Frame));
+			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
+			uint err = EdsGetPropertyData(inRef, inPropertyID, inParam, iMemSize, iPropertyData);
+			outValue = (CameraApi.Frame)Marshal.PtrToStructure(iPropertyData, typeof(CameraApi.Frame));
+			Marshal.FreeHGlobal(iPropertyData);
+			return err;
+		}
+
+		public virtual uint ReadDirectoryItemInfo(IntPtr inRef, out CameraApi.Descriptor outDirItemInfo)
+		{
+			return EdsGetDirectoryItemInfo(inRef, out outDirItemInfo);
+		}
+
+		public virtual uint IssueCommand(IntPtr inCamera, uint inCommand, int inParam)
+		{
+			return EdsSendCommand(inCamera, inCommand, inParam);
+		}
+
+		public virtual uint IssueStatusCommand(IntPtr inCamera, uint inCommand, int inParam)
+		{
+			return EdsSendStatusCommand(inCamera, inCommand, inParam);
+		}
+
+		public virtual uint SetPropertyValue(IntPtr inRef, uint inPropertyID, int inParam, int inPropertySize, [In, MarshalAs(UnmanagedType.AsAny)] object inPropertyData)
+		{
+			return EdsSetPropertyData(inRef, inPropertyID, inParam, inPropertySize, inPropertyData);
+		}
+
+		public virtual uint ReadPropertyDesc(IntPtr inRef, uint inPropertyID, out CameraApi.PictureStyleInfo outPropertyDesc)
+		{
+			return EdsGetPropertyDesc(inRef, inPropertyID, out outPropertyDesc);
+		}
+
+		public virtual uint OpenFileStream(string inFileName, CameraApi.FileCreateDisposition inCreateDisposition, CameraApi.AccessMode inDesiredAccess, out IntPtr outStream)
+		{
+			return EdsCreateFileStream(inFileName, inCreateDisposition, inDesiredAccess, out outStream);
+		}
+
+		public virtual uint SetProgressHandler(IntPtr inRef, CameraApi.DataCallback inProgressCallback, CameraApi.ReportMode inProgressOption, IntPtr inContext)
+		{
+			return EdsSetProgressCallback(inRef, inProgressCallback, inProgressOption, inContext);
+		}
+
+		public virtual uint DownloadItem(IntPtr inRef, uint inReadSize, IntPtr outStream)
+		{
+			return EdsDownload(inRef, inReadSize, outStream);
+		}
+
+		public virtual uint CreateImageReference(IntPtr inStreamRef, out IntPtr outImageRef)
+		{
+			return EdsCreateImageRef(inStreamRef, out outImageRef);
+		}
+
+		public virtual uint ReadImageInfo(IntPtr inImageRef, CameraApi.ImageType inImageSource, out CameraApi.ShutterInfo outImageInfo)
+		{
+			return EdsGetImageInfo(inImageRef, inImageSource, out outImageInfo);
+		}
+
+		public virtual uint CreateMemoryStreamFromData(IntPtr inUserBuffer, uint inBufferSize, out IntPtr outStream)
+		{
+			return EdsCreateMemoryStreamFromPointer(inUserBuffer, inBufferSize, out outStream);
+		}
+
+		public virtual uint GetImageData(IntPtr inImageRef, CameraApi.ImageType inImageSource, CameraApi.FileFormat inImageType, CameraApi.Rect2 inSrcRect, CameraApi.Dimension inDstSize, IntPtr outStreamRef)
+		{
+			return EdsGetImage(inImageRef, inImageSource, inImageType, inSrcRect, inDstSize, outStreamRef);
+		}
+
+		public virtual uint GetPointerValue(IntPtr inStreamRef, out IntPtr outPointer)
+		{
+			return EdsGetPointer(inStreamRef, out outPointer);
+		}
+
+		public virtual uint DownloadThumb(IntPtr inDirItemRef, IntPtr outStream)
+		{
+			return EdsDownloadThumbnail(inDirItemRef, outStream);
+		}
+
+		public virtual uint ReadLength(IntPtr inStreamRef, out uint outLength)
+		{
+			return EdsGetLength(inStreamRef, out outLength);
+		}
+
+		public virtual uint CreateMemoryStreamBuffer(uint bufferSize, out IntPtr outStream)
+		{
+			return EdsCreateMemoryStream(bufferSize, out outStream);
+		}
+
+		public virtual uint CreateEvfImageReference(IntPtr inStreamRef, out IntPtr outEvfImageRef)
+		{
+			return EdsCreateEvfImageRef(inStreamRef, out outEvfImageRef);
+		}
+
+		public virtual uint DownloadEvfData(IntPtr inRef, IntPtr outStream)
+		{
+			return EdsDownloadEvfImage(inRef, outStream);
+		}
+
+		public virtual uint CancelDownload(IntPtr inRef)
+		{
+			return EdsDownloadCancel(inRef);
+		}
+
+		public virtual uint CompleteDownload(IntPtr inRef)
+		{
+			return EdsDownloadComplete(inRef);
+		}
+
+		public virtual uint SetCapacityInfo(IntPtr inRef, CameraApi.FocusFrame inCapacity)
+		{
+			return EdsSetCapacity(inRef, inCapacity);
+		}
+
+		public virtual uint ReadVolumeInfo(IntPtr inRef, out CameraApi.FileInfo2 outVolumeInfo)
+		{
+			return EdsGetVolumeInfo(inRef, out outVolumeInfo);
+		}
+		#endregion
+		#region Event Handling
+		/// <summary>
+		/// Keeps the delegate in a static field so the garbage collector cannot reclaim it while
+		/// native code still holds the callback pointer. The null check means registration happens
+		/// only once until ClearHandlerAndTerminate clears the field.
+		/// </summary>
+		public void EnsureHandlerRegistered()
+		{
+			if (cameraAddedHandler == null)
+			{
+				cameraAddedHandler = new CameraApi.ContextCallback(HandleCameraAdded);
+				uint err = SetCameraAdded(cameraAddedHandler, IntPtr.Zero);
+			}
+		}
+
+		/// <summary>
+		/// The SDK callback entry point; it runs GetCameraList and reports success to the SDK with
+		/// 0.
+		/// </summary>
+		public static uint HandleCameraAdded(IntPtr inContext)
+		{
+			GetCameraList();
+			return 0;
+		}
+
+		private static void GetCameraList()
+		{
+		}
+
+
+		public static uint ProcessEvent(uint inEvent, IntPtr inContext, ref bool handled)
+		{
+			return 0;
+		}
+		#endregion
+		public string SdkVersion = "EDSDK 2.7";
+		public int ProtocolVersion = 1;
+		/// <summary>
+		/// Initializes the SDK before anything else can run, because every wrapper call needs an
+		/// initialized SDK.
+		/// </summary>
+		public CameraController()
+		{
+			this.Initialize();
+			MainForm = null;
+		}
+		/// <summary>
+		/// Clears the callback field first so a later EnsureHandlerRegistered registers again, then
+		/// shuts the SDK down. No SDK call should follow this.
+		/// </summary>
+		public uint ClearHandlerAndTerminate()
+		{
+			cameraAddedHandler = null;
+			return Terminate();
+		}
+		 ~CameraController()
+		{
+		}
+		/// <summary>
+		/// Fills FileInf.Reg and FileInf.BmThumb from the file named by FileInf.FullName. Each
+		/// property is read on its own, so a failed read leaves only that field unchanged. Any
+		/// exception, including the ones thrown below, is swallowed by the empty catch, so the
+		/// caller sees only the fields set before the failure.
+		/// </summary>
+		public void ReadCameraInfo(CameraFile FileInf)
+		{
+			IntPtr sStream = IntPtr.Zero;
+			IntPtr sImage = IntPtr.Zero;
+			IntPtr sPointer = IntPtr.Zero;
+			uint err = 0;
+			try
+			{
+				// The stream handle is the root object; the image reference and memory stream
+				// created below depend on it. All three are released in the finally block.
+				err = this.OpenFileStream(FileInf.FullName, CameraApi.FileCreateDisposition.OpenExisting, CameraApi.AccessMode.ReadWrite, out sStream);
+				if (err == 0)
+				{
+					err = this.CreateImageReference(sStream, out sImage);
+					if (err == 0)
+					{
+						CameraApi.PropertyValue sRatio2;
+						// The Tv text is kept as the raw ratio, and the numeric value is the
+						// quotient. For example, Index 1 and Value 250 give "1/250" and 0.004. A
+						// zero denominator leaves TvValue unchanged.
+						err = this.GetPropertyItemB(sImage, 1030, 0, out sRatio2);
+						if (err == 0)
+						{
+							FileInf.Reg.Tv = string.Format("{0}/{1}", sRatio2.Index, sRatio2.Value);
+							if (sRatio2.Value != 0)
+							{
+								FileInf.Reg.TvValue = (double)sRatio2.Index / (double)sRatio2.Value;
+							}
+						}
+						// The property is reused into sRatio2. Only AvValue is guarded against a
+						// zero Value; Av is then always rebuilt from AvValue. So with Value 0, Av
+						// shows whatever AvValue already held. Index 56 and Value 10 would give
+						// 5.6.
+						err = this.GetPropertyItemB(sImage, 1029, 0, out sRatio2);
+						if (err == 0)
+						{
+							if (sRatio2.Value != 0)
+							{
+								FileInf.Reg.AvValue = (double)sRatio2.Index / (double)sRatio2.Value;
+							}
+							FileInf.Reg.Av = FileInf.Reg.AvValue.ToString();
+						}
+						uint sNum;
+						// The ISO is stored both as a number and as text, for example 400 and
+						// "400".
+						err = this.GetPropertyUInt(sImage, 1026, 0, out sNum);
+						if (err == 0)
+						{
+							FileInf.Reg.ISOValue = sNum;
+							FileInf.Reg.ISO = sNum.ToString();
+						}
+						// Stores both the quotient and the raw ratio text. For example, Index 2
+						// and Value 3 give about 0.667 and "2/3".
+						err = this.GetPropertyItemB(sImage, 1031, 0, out sRatio2);
+						if (err == 0)
+						{
+							if (sRatio2.Value != 0)
+							{
+								FileInf.Reg.ExpCompValue = (double)sRatio2.Index / (double)sRatio2.Value;
+							}
+							FileInf.Reg.ExpComp = string.Format("{0}/{1}", sRatio2.Index, sRatio2.Value);
+						}
+						// Maps the white-balance code to a label. Codes with no case, such as 7,
+						// 13, 14 and 17, fall to "WB NA", as does a failed read.
+						err = this.GetPropertyUInt(sImage, 262, 0, out sNum);
+						if (err == 0)
+						{
+							switch (sNum)
+							{
+								case 0:
+									FileInf.Reg.WB = "Auto";
+									break;
+								case 1:
+									FileInf.Reg.WB = "Daylight";
+									break;
+								case 2:
+									FileInf.Reg.WB = "Cloudy";
+									break;
+								case 3:
+									FileInf.Reg.WB = "Tungsten";
+									break;
+								case 4:
+									FileInf.Reg.WB = "Fluorescent";
+									break;
+								case 5:
+									FileInf.Reg.WB = "Flash";
+									break;
+								case 6:
+									FileInf.Reg.WB = "Manual";
+									break;
+								case 8:
+									FileInf.Reg.WB = "Shade";
+									break;
+								case 9:
+									// Code 9 is the only case that reads a second property (263).
+									// It stores that number as text instead of a label and
+									// overwrites err and sNum.
+									err = this.GetPropertyUInt(sImage, 263, 0, out sNum);
+									FileInf.Reg.WB = sNum.ToString();
+									break;
+								case 10:
+									FileInf.Reg.WB = "Custom_PC1";
+									break;
+								case 11:
+									FileInf.Reg.WB = "Custom_PC2";
+									break;
+								case 12:
+									FileInf.Reg.WB = "Custom_PC3";
+									break;
+								case 15:
+									FileInf.Reg.WB = "Manual_2";
+									break;
+								case 16:
+									FileInf.Reg.WB = "Manual_3";
+									break;
+								case 18:
+									FileInf.Reg.WB = "Manual_4";
+									break;
+								case 19:
+									FileInf.Reg.WB = "Manual_5";
+									break;
+								case 20:
+									FileInf.Reg.WB = "Custom_PC4";
+									break;
+								case 21:
+									FileInf.Reg.WB = "Custom_PC5";
+									break;
+								default:
+									FileInf.Reg.WB = "WB NA";
+									break;
+
+							}
+						}
+						else
+						{
+							FileInf.Reg.WB = "WB NA";
+						}
+						CameraApi.ImageType sImageSource = CameraApi.ImageType.Thumbnail;
+						CameraApi.ShutterInfo sImageInfo;
+						// The thumbnail's bounds drive both the target dimensions and the buffer
+						// size. The result of this call is not checked before sImageInfo is used.
+						err = this.ReadImageInfo(sImage, CameraApi.ImageType.Thumbnail, out sImageInfo);
+						CameraApi.Dimension sRect;
+						// Columns comes from Bounds.Bottom and Rows from Bounds.Right. Later, Rows
+						// is used as the bitmap width and Columns as its height.
+						sRect.Columns = sImageInfo.Bounds.Bottom;
+						sRect.Rows = sImageInfo.Bounds.Right;
+						// The buffer size is the product of OffsetX and both dimensions. For
+						// example, 3 × 120 × 160 gives 57,600 bytes.
+						UInt32 sSize = (UInt32)(sImageInfo.OffsetX * sRect.Columns * sRect.Rows);
+						Byte[] sBuffer = null;
+						try
+						{
+							// An allocation failure is rethrown with the requested size in the
+							// message, but the outer catch discards it.
+							sBuffer = new Byte[sSize];
+						}
+						catch (Exception exp)
+						{
+							throw new Exception(string.Format("new Byte[{0}], {1}", sSize, exp.Message));
+						}
+						// Pinning stops the garbage collector from moving the array while the SDK
+						// memory stream writes into its address.
+						GCHandle pinnedPtr = GCHandle.Alloc(sBuffer, GCHandleType.Pinned);
+						IntPtr sBufferPtr = pinnedPtr.AddrOfPinnedObject();
+						// Wraps the pinned array as an SDK stream, so GetImageData writes pixels
+						// straight into sBuffer.
+						err = this.CreateMemoryStreamFromData(sBufferPtr, sSize, out sPointer);
+						if (err != 0)
+						{
+							throw new Exception(string.Format("EdsCreateMemoryStreamFromPointer", CameraApi.GetErrorName(err)));
+						}
+						// When OffsetY equals 16, the thumbnail is requested as RGB16; otherwise
+						// it is requested as 8-bit RGB.
+						if (sImageInfo.OffsetY == 16)
+						{
+							err = this.GetImageData(sImage, sImageSource, CameraApi.FileFormat.RGB16, sImageInfo.Bounds, sRect, sPointer);
+						}
+						else
+						{
+							err = this.GetImageData(sImage, sImageSource, CameraApi.FileFormat.RGB, sImageInfo.Bounds, sRect, sPointer);
+						}
+						// Swaps the first and third byte of every 3-byte group. GDI+ stores
+						// Format24bppRgb pixels in blue, green, red order, so the SDK's red,
+						// green, blue bytes must be reversed.
+						for (Int32 i = 0; i < sSize; i += 3)
+						{
+							Byte tmp = sBuffer[i];
+							sBuffer[i] = sBuffer[i + 2];
+							sBuffer[i + 2] = tmp;
+						}
+						// Replaces sBufferPtr with the stream's own data pointer, which is then
+						// used as the bitmap's pixel memory.
+						err = this.GetPointerValue(sPointer, out sBufferPtr);
+						if (err != 0)
+						{
+							throw new Exception(string.Format("EdsGetPointer", CameraApi.GetErrorName(err)));
+						}
+						// GDI+ needs each row's byte count rounded up to a multiple of 4. For
+						// example, width 160 gives (480 + 3) & ~3 = 480, and width 161 gives (483
+						// + 3) & ~3 = 484.
+						int sStride = (sRect.Rows * 3 + 3) & ~3;
+						// This bitmap only points at the pinned memory and does not own it.
+						System.Drawing.Bitmap sBitmap = new System.Drawing.Bitmap(sRect.Rows, sRect.Columns, sStride, System.Drawing.Imaging.PixelFormat.Format24bppRgb, sBufferPtr);
+						// Copying into a new Bitmap gives BmThumb its own pixel memory, so it
+						// stays valid after the buffer is unpinned and the stream is released.
+						FileInf.BmThumb = new System.Drawing.Bitmap(sBitmap);
+						pinnedPtr.Free();
+					}
+				}
+			}
+			catch
+			{
+			}
+			finally
+			{
+				// Handles are released in reverse order of creation. The zero checks mean a
+				// failure part-way releases only what was actually created.
+				if (sPointer != IntPtr.Zero) this.ReleaseHandle(sPointer);
+				if (sImage != IntPtr.Zero) this.ReleaseHandle(sImage);
+				if (sStream != IntPtr.Zero) this.ReleaseHandle(sStream);
+			}
+		}
+		/// <summary>
+		/// These static settings are shared by every controller instance.
+		/// </summary>
+		public static bool EnableLogging = false;
+		public static bool ShowWarnings = true;
+		public static bool AutoDownload = true;
+		public static string CameraNameFormat = "{0}-SN{1}";
+		/// <summary>
+		/// Holds the registered delegate alive for as long as the SDK may call it.
+		/// EnsureHandlerRegistered and ClearHandlerAndTerminate are the only code that sets it.
+		/// </summary>
+		private static CameraApi.ContextCallback cameraAddedHandler = null;
+	}
+}
+namespace Options
+{
+	/// <summary>
+	/// Shows each flag of a DebugOptions object as a checkbox. The list changes only the displayed
+	/// checks; the flags themselves are written back only when the Options getter is read.
+	/// </summary>
+	public class DebugOptionsControl : System.Windows.Forms.UserControl
+	{
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			// Disposes the designer's component container only on an explicit Dispose. The base
+			// class then disposes the child controls.
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Component Designer generated code
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.panel1 = new System.Windows.Forms.Panel();
+			this.buttonCheckAll = new System.Windows.Forms.Button();
+			this.buttonUncheckAll = new System.Windows.Forms.Button();
+			this.checkedListBox1 = new System.Windows.Forms.CheckedListBox();
+			this.panel1.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// panel1
+			// 
+			this.panel1.Controls.Add(this.buttonCheckAll);
+			this.panel1.Controls.Add(this.buttonUncheckAll);
+			this.panel1.Controls.Add(this.checkedListBox1);
+			this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.panel1.Location = new System.Drawing.Point(0, 0);
+			this.panel1.Name = "panel1";
+			this.panel1.Size = new System.Drawing.Size(357, 209);
+			this.panel1.TabIndex = 1;
+			// 
+			// buttonCheckAll
+			// 
+			this.buttonCheckAll.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
+			this.buttonCheckAll.Location = new System.Drawing.Point(3, 178);
+			this.buttonCheckAll.Name = "buttonCheckAll";
+			this.buttonCheckAll.Size = new System.Drawing.Size(75, 23);
+			this.buttonCheckAll.TabIndex = 3;
+			this.buttonCheckAll.Text = "Check All";
+			this.buttonCheckAll.UseVisualStyleBackColor = true;
+			this.buttonCheckAll.Click += new System.EventHandler(this.buttonCheckAll_Click);
+			// 
+			// buttonUncheckAll
+			// 
+			this.buttonUncheckAll.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
+			this.buttonUncheckAll.Location = new System.Drawing.Point(84, 178);
+			this.buttonUncheckAll.Name = "buttonUncheckAll";
+			this.buttonUncheckAll.Size = new System.Drawing.Size(75, 23);
+			this.buttonUncheckAll.TabIndex = 2;
+			this.buttonUncheckAll.Text = "Uncheck All";
+			this.buttonUncheckAll.UseVisualStyleBackColor = true;
+			this.buttonUncheckAll.Click += new System.EventHandler(this.buttonUncheckAll_Click);
+			// 
+			// checkedListBox1
+			// 
+			this.checkedListBox1.Anchor = (System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+						| System.Windows.Forms.AnchorStyles.Left)
+						| System.Windows.Forms.AnchorStyles.Right);
+			this.checkedListBox1.CheckOnClick = true;
+			this.checkedListBox1.FormattingEnabled = true;
+			this.checkedListBox1.Location = new System.Drawing.Point(3, 3);
+			this.checkedListBox1.Name = "checkedListBox1";
+			this.checkedListBox1.Size = new System.Drawing.Size(351, 169);
+			this.checkedListBox1.Sorted = true;
+			this.checkedListBox1.TabIndex = 1;
+			// 
+			// DebugOptionsControl
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.Controls.Add(this.panel1);
+			this.Name = "DebugOptionsControl";
+			this.Size = new System.Drawing.Size(357, 209);
+			this.panel1.ResumeLayout(false);
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		#region Data
+		private System.ComponentModel.IContainer components;
+		private System.Windows.Forms.Panel panel1;
+		private System.Windows.Forms.CheckedListBox checkedListBox1;
+		private System.Windows.Forms.Button buttonCheckAll;
+		private System.Windows.Forms.Button buttonUncheckAll;
+
+		/// <summary>
+		/// This object must be assigned through the Options setter before the getter or the buttons
+		/// run; otherwise those paths dereference null.
+		/// </summary>
+		private DebugOptions options;
+		#endregion
+		#region Constructors
+		public DebugOptionsControl()
+		{
+			InitializeComponent();
+		}
+		#endregion
+		#region Properties
+		/// <summary>
+		/// The getter changes and returns the same DebugOptions instance that was assigned, not a
+		/// copy.
+		/// </summary>
+		public DebugOptions Options
+		{
+			get
+			{
+				// Clearing every listed flag first means any box the user unchecked ends up false.
+				// The second loop then sets only the checked names to true.
+				foreach (string s in checkedListBox1.Items)
+				{
+					// All unchecked.
+					options.set_Flag(s, false);
+				}
+				foreach (string s in checkedListBox1.CheckedItems)
+				{
+					// Flip only the checked flags.
+					options.set_Flag(s, true);
+				}
+				return options;
+			}
+			set
+			{
+				// Storing the object and rebuilding the list makes the checks match the current
+				// flag values.
+				options = value;
+				refreshList(false,false);
+			}
+		}
+		/// <summary>
+		/// Exposes the inner panel so a host can place or re-parent the list and buttons.
+		/// </summary>
+		public  Panel Panel
+		{
+			get
+			{
+				return panel1;
+			}
+		}
+
+		#endregion
+		#region Event Handlers
+		/// <summary>
+		/// Refresh the list of items according to the options for display.
+		/// </summary>
+		/// <param name="checkAll">Check all items</param>
+		/// <param name="checkit">check them</param>
+		private void refreshList(bool checkAll, bool checkit)
+		{
+			// The list is rebuilt from scratch each time, so any checks not yet written back
+			// through the Options getter are lost. The box is sorted, so items appear
+			// alphabetically, whatever order FlagList has.
+			this.checkedListBox1.Items.Clear();
+
+			foreach (DebugOptions.Flag flag in options.FlagList)
+			{
+				// When checkAll is true, every item takes the checkit state. Otherwise each item
+				// mirrors its flag's current Value.
+				if (checkAll)
+				{
+					this.checkedListBox1.Items.Add(flag.Name, checkit);
+				}
+				else if (flag.Value)
+				{
+					this.checkedListBox1.Items.Add(flag.Name, true);
+				}
+				else
+				{
+					this.checkedListBox1.Items.Add(flag.Name, false);
+				}
+			}
+		}
+		/// <summary>
+		/// Only the display changes here; the flags stay as they are until Options is read.
+		/// </summary>
+		private void buttonCheckAll_Click(object sender, EventArgs e)
+		{
+			refreshList(true, true);
+		}
+
+		/// <summary>
+		/// As with Check All, this unchecks the boxes only. The stored flags keep their values
+		/// until the getter writes the list back.
+		/// </summary>
+		private void buttonUncheckAll_Click(object sender, EventArgs e)
+		{
+			refreshList(true, false);
+		}
+		#endregion
+	}
+}
+namespace AppConfig
+{
+	[global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "10.0.0.0")]
+	internal sealed class AppSettings : global::System.Configuration.ApplicationSettingsBase
+	{
+
+		/// <summary>
+		/// Synchronized wraps the single shared instance so settings access is thread-safe.
+		/// </summary>
+		private static AppSettings defaultInstance = ((AppSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new AppSettings())));
+
+		/// <summary>
+		/// Every caller gets the same instance, so changes made through it are visible
+		/// application-wide. They are persisted only when Save is called on it.
+		/// </summary>
+		public static AppSettings Default
+		{
+			get
+			{
+				return defaultInstance;
+			}
+		}
+
+		/// <summary>
+		/// Holds the size of the client area last time the mainform was closed.
+		/// </summary>
+		[global::System.Configuration.UserScopedSettingAttribute()]
+		[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+		[global::System.Configuration.DefaultSettingValueAttribute("600, 500")]
+		public global::System.Drawing.Size ClientSize
+		{
+			get
+			{
+				// The value comes from the user's saved settings, or from the "600, 500" default
+				// converted to a Size when nothing is saved.
+				return ((global::System.Drawing.Size)(this["ClientSize"]));
+			}
+			set
+			{
+				this["ClientSize"] = value;
+			}
+		}
+
+		/// <summary>
+		/// Holds the most recent position of the mainform object.
+		/// </summary>
+		[global::System.Configuration.DefaultSettingValueAttribute("100, 100")]
+		[global::System.Configuration.UserScopedSettingAttribute()]
+		[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+		public global::System.Drawing.Point FormLocation
+		{
+			get
+			{
+				// The value is unboxed from the settings store, whose default is the point 100,
+				// 100.
+				return ((global::System.Drawing.Point)(this["FormLocation"]));
+			}
+			set
+			{
+				this["FormLocation"] = value;
+			}
+		}
+
+		/// <summary>
+		/// Holds the most recent size of the mainform object.
+		/// </summary>
+		[global::System.Configuration.DefaultSettingValueAttribute("100, 100")]
+		[global::System.Configuration.UserScopedSettingAttribute()]
+		[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+		public global::System.Drawing.Point FormSize
+		{
+			get
+			{
+				// This setting is stored as a Point, not a Size, so a width and height are held in
+				// X and Y.
+				return ((global::System.Drawing.Point)(this["FormSize"]));
+			}
+			set
+			{
+				this["FormSize"] = value;
+			}
+		}
+
+		/// <summary>
+		/// Holds the state of the mainform.
+		/// </summary>
+		[global::System.Configuration.UserScopedSettingAttribute()]
+		[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+		[global::System.Configuration.DefaultSettingValueAttribute("Normal")]
+		public global::System.Windows.Forms.FormWindowState MyState
+		{
+			get
+			{
+				// With nothing saved, the "Normal" default string is converted to
+				// FormWindowState.Normal.
+				return ((global::System.Windows.Forms.FormWindowState)(this["MyState"]));
+			}
+			set
+			{
+				this["MyState"] = value;
+			}
+		}
+
+		/// <summary>
+		/// Holds the size of the mainform desktop.
+		/// </summary>
+		[global::System.Configuration.UserScopedSettingAttribute()]
+		[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+		[global::System.Configuration.DefaultSettingValueAttribute("900, 600")]
+		public global::System.Drawing.Size MySize
+		{
+			get
+			{
+				// The value falls back to the "900, 600" default when nothing has been saved for
+				// this user.
+				return ((global::System.Drawing.Size)(this["MySize"]));
+			}
+			set
+			{
+				this["MySize"] = value;
+			}
+		}
+
+		/// <summary>
+		/// Holds the location of the mainform.
+		/// </summary>
+		[global::System.Configuration.DefaultSettingValueAttribute("100, 100")]
+		[global::System.Configuration.UserScopedSettingAttribute()]
+		[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+		public global::System.Drawing.Point MyLoc
+		{
+			get
+			{
+				// The value falls back to the point 100, 100 when nothing has been saved for this
+				// user.
+				return ((global::System.Drawing.Point)(this["MyLoc"]));
+			}
+			set
+			{
+				this["MyLoc"] = value;
+			}
+		}
+	}
+}
