@@ -96,7 +96,7 @@ namespace Configuration
 			maxBlue = 0;
 			for (int i = 0 ; i < 256 ; i++) 
 			{
-				CameraSdk.CameraApi.ExposureFrame bin = frame.A[i];
+				CameraSdk.CameraApi.ExposureFrame bin = frame.Frames[i];
 				// Bin fields map by position: Width to intensity, Height to red, Position to green
 				// and Size to blue.
 				intensityCounts[i] = bin.Width;

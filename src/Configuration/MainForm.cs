@@ -1413,6 +1413,11 @@ namespace Configuration
 			// debug panel exists.
 			if( opts.debugOpts.get_Flag( "showProjectInfoInDebugPanel" ) )
 			{
+				if( debugOut == null || debugOut.IsDisposed )
+				{
+					debugOut = new DebugLogControl( );
+					this.Controls.Add( debugOut );
+				}
 				this.DoProjectInfo( );
 			}
 
@@ -1546,11 +1551,18 @@ namespace Configuration
 			optionsUserControlPanel.Options = (MainOptions)opts.mainOpts.Clone( );
 
 			dlg2.AddPanel( "Main", optionsUserControlPanel.Panel );
+			DebugOptionsControl debugOptionsControl = new DebugOptionsControl( );
+			debugOptionsControl.Options = opts.debugOpts;
+			if( opts.debugOpts.showDebugPanel.Value )
+			{
+				dlg2.AddPanel( "Debug", debugOptionsControl.Panel );
+			}
 
 			DialogResult dlgResult = dlg2.ShowDialog( );
 			if( dlgResult == DialogResult.OK )
 			{
 				opts.mainOpts = optionsUserControlPanel.Options;
+				opts.debugOpts = debugOptionsControl.Options;
 				try
 				{
 					fTimer.Interval = 1000 / opts.mainOpts.PreviewFrameRate;
@@ -1859,7 +1871,7 @@ namespace Configuration
 		/// </summary>
 		private void projectSettingsToolStripMenuItem_Click( object sender, EventArgs e )
 		{
-			ProjectDialog dlg2 = new ProjectDialog( );
+			OptionsDialog dlg2 = new OptionsDialog( );
 			SetupPanel spm2 = new SetupPanel( );
 			dlg2.AddPanel( "Setup", spm2.Panel );
 			spm2.Setup = (Setup)theProject.Setup.Clone( );
@@ -2475,7 +2487,7 @@ namespace Configuration
 						while( found == false && j < theFileList.Count )
 						{
 							newNode = (CameraFile)theFileList[ j ];
-							found = string.Compare( folderNode.FullName + "\\" + info.fileName, newNode.FullName, true ) == 0;
+							found = string.Compare( folderNode.FullName + Path.DirectorySeparatorChar + info.fileName, newNode.FullName, true ) == 0;
 							if( found == false )
 							{
 								j++;
