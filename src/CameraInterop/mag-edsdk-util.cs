@@ -678,8 +678,8 @@ namespace CameraInterop
 							sBuffer[i] = sBuffer[i + 2];
 							sBuffer[i + 2] = tmp;
 						}
-						// Replaces sBufferPtr with the stream's own data pointer, which is then
-						// used as the bitmap's pixel memory.
+						// Replaces sBufferPtr with the stream's own data pointer, the memory of
+						// sBuffer that the bitmap's rows are copied from.
 						err = this.GetPointerValue(sPointer, out sBufferPtr);
 						if (err != 0)
 						{
@@ -689,11 +689,17 @@ namespace CameraInterop
 						// example, width 160 gives (480 + 3) & ~3 = 480, and width 161 gives (483
 						// + 3) & ~3 = 484.
 						int sStride = (sRect.Rows * 3 + 3) & ~3;
-						// This bitmap only points at the pinned memory and does not own it.
-						System.Drawing.Bitmap sBitmap = new System.Drawing.Bitmap(sRect.Rows, sRect.Columns, sStride, System.Drawing.Imaging.PixelFormat.Format24bppRgb, sBufferPtr);
-						// Copying into a new Bitmap gives BmThumb its own pixel memory, so it
-						// stays valid after the buffer is unpinned and the stream is released.
-						FileInf.BmThumb = new System.Drawing.Bitmap(sBitmap);
+						// The rows are copied into a bitmap that owns its pixel memory, so BmThumb
+						// stays valid after the buffer is unpinned and the stream is released (a
+						// bitmap over the pinned memory copies as blank under Mono's libgdiplus).
+						System.Drawing.Bitmap sBitmap = new System.Drawing.Bitmap(sRect.Rows, sRect.Columns, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+						System.Drawing.Imaging.BitmapData sData = sBitmap.LockBits(new System.Drawing.Rectangle(0, 0, sRect.Rows, sRect.Columns), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+						for (int y = 0; y < sRect.Columns; y++)
+						{
+							Marshal.Copy(sBuffer, y * sStride, sData.Scan0 + y * sData.Stride, sRect.Rows * 3);
+						}
+						sBitmap.UnlockBits(sData);
+						FileInf.BmThumb = sBitmap;
 						pinnedPtr.Free();
 					}
 				}

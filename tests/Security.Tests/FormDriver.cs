@@ -1,0 +1,128 @@
+// Drives the program's main window as a user would, behind the licence check: the licence
+// message box is closed as by a click on OK, and the form's handlers are then called directly.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Configuration;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Security.Tests
+{
+	static class FormDriver
+	{
+		const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+		/// <summary>Texts of the message boxes shown, in order.</summary>
+		public static List<string> Messages = new List<string>();
+		/// <summary>Answers given to the next message boxes; OK when none is queued.</summary>
+		public static Queue<DialogResult> Answers = new Queue<DialogResult>();
+		/// <summary>Acts on a dialog of the program when it is shown.</summary>
+		public static Action<Form> OnDialog;
+		static Timer timer;
+		static HashSet<Form> seen = new HashSet<Form>();
+
+		static void Tick(object sender, EventArgs e)
+		{
+			foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+			{
+				if (!form.Visible || seen.Contains(form))
+				{
+					continue;
+				}
+				if (form.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
+				{
+					seen.Add(form);
+					Messages.Add((string)form.GetType().GetField("msgbox_text", Any).GetValue(form));
+					form.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
+				}
+				else if (!(form is MainForm) && OnDialog != null)
+				{
+					seen.Add(form);
+					OnDialog(form);
+				}
+			}
+		}
+
+		/// <summary>Starts the program's main window as Program.Main does, past the licence message.</summary>
+		public static MainForm Start(params string[] args)
+		{
+			Messages.Clear();
+			Answers.Clear();
+			OnDialog = null;
+			if (timer == null)
+			{
+				timer = new Timer();
+				timer.Interval = 50;
+				timer.Tick += Tick;
+			}
+			timer.Start();
+			MainForm form = new MainForm(args);
+			form.Show();
+			Pump(() => false, 200);
+			return form;
+		}
+
+		/// <summary>Runs the message loop until the condition holds or the time is up.</summary>
+		public static bool Pump(Func<bool> until, int milliseconds = 10000)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+			while (DateTime.Now < end)
+			{
+				Application.DoEvents();
+				if (until())
+				{
+					return true;
+				}
+				System.Threading.Thread.Sleep(10);
+			}
+			return until();
+		}
+
+		public static object Call(object target, string method, params object[] args)
+		{
+			try
+			{
+				return target.GetType().GetMethod(method, Any, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(target, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				throw e.InnerException;
+			}
+		}
+
+		/// <summary>Calls an event handler of the form as a click would.</summary>
+		public static void Click(object target, string handler)
+		{
+			Call(target, handler, target, EventArgs.Empty);
+		}
+
+		public static T Get<T>(object target, string field)
+		{
+			return (T)target.GetType().GetField(field, Any).GetValue(target);
+		}
+
+		public static void Set(object target, string field, object value)
+		{
+			target.GetType().GetField(field, Any).SetValue(target, value);
+		}
+
+		/// <summary>A new empty folder under the system's temporary folder.</summary>
+		public static string NewFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "security-tests", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			return folder;
+		}
+
+		/// <summary>A test picture shipped in data/.</summary>
+		public static string Data(string name)
+		{
+			return Path.Combine(Path.GetDirectoryName(typeof(FormDriver).Assembly.Location), "data", name);
+		}
+	}
+}
