@@ -123,12 +123,22 @@ namespace Configuration
 		}
 
 		/// <summary>
+		/// A node never set has no selected image of its own, which Mono then leaves blank, so
+		/// its state is set before it is selected.
+		/// </summary>
+		protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
+		{
+			SetImage(e.Node, GetCheckState(e.Node));
+			base.OnBeforeSelect(e);
+		}
+
+		/// <summary>
 		/// A click on a node's box checks it, or unchecks it when it was checked.
 		/// </summary>
 		protected override void OnNodeMouseClick(TreeNodeMouseClickEventArgs e)
 		{
 			base.OnNodeMouseClick(e);
-			if (e.Button == MouseButtons.Left && e.X < e.Node.Bounds.Left && e.X >= e.Node.Bounds.Left - ImageList.ImageSize.Width - 4)
+			if (e.Button == MouseButtons.Left && HitTest(e.Location).Location == TreeViewHitTestLocations.Image)
 			{
 				SetCheckState(e.Node, GetCheckState(e.Node) == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked);
 			}

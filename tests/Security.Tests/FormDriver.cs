@@ -111,6 +111,50 @@ namespace Security.Tests
 			target.GetType().GetField(field, Any).SetValue(target, value);
 		}
 
+		public static Project.Proj Project(MainForm form)
+		{
+			return Get<Project.Proj>(form, "theProject");
+		}
+
+		public static TriStateTreeView Tree(MainForm form)
+		{
+			return Get<TriStateTreeView>(form, "triStateTreeViewInput");
+		}
+
+		/// <summary>Makes folder the source and rescans it, as Browse does.</summary>
+		public static void Scan(MainForm form, string folder)
+		{
+			Project(form).Setup.SourceFolder = folder;
+			Call(form, "RefreshFileTree");
+		}
+
+		/// <summary>Sets a node's check as a click on its box does and waits until the form has
+		/// gathered the checked files and made their thumbnails.</summary>
+		public static void Check(MainForm form, TreeNode node, TriStateTreeView.CheckState state)
+		{
+			Tree(form).SetCheckState(node, state);
+			int files = 0;
+			foreach (CameraFile file in Tree(form).GetCheckedNodes())
+			{
+				files += file.IsFolder ? 0 : 1;
+			}
+			Assert.True(Pump(() => Get<int>(form, "delayDoEvents") <= 0 && Get<System.Collections.ArrayList>(form, "checkedIndexes").Count == files
+				&& !Get<System.ComponentModel.BackgroundWorker>(form, "backgroundWorkerGetFiles").IsBusy));
+		}
+
+		/// <summary>The tree node of the file or folder with this name.</summary>
+		public static TreeNode Node(MainForm form, string name)
+		{
+			foreach (CameraFile file in Get<System.Collections.ArrayList>(form, "theFileList"))
+			{
+				if (file.Name == name)
+				{
+					return file.treeNode;
+				}
+			}
+			return null;
+		}
+
 		/// <summary>A new empty folder under the system's temporary folder.</summary>
 		public static string NewFolder()
 		{
@@ -122,7 +166,7 @@ namespace Security.Tests
 		/// <summary>A test picture shipped in data/.</summary>
 		public static string Data(string name)
 		{
-			return Path.Combine(Path.GetDirectoryName(typeof(FormDriver).Assembly.Location), "data", name);
+			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
 		}
 	}
 }
