@@ -2620,7 +2620,7 @@ namespace Configuration
 		}
 
 		/// <summary>
-		/// For a folder, the direct children in list order get interleave indexes that cycle from 1
+		/// For a folder, the files directly in it, in list order, get interleave indexes that cycle from 1
 		/// to the maximum (3 gives 1, 2, 3, 1, 2 ...), and the folder log and node keep the new
 		/// maximum. For a file, the value becomes its own index.
 		/// </summary>
@@ -2633,7 +2633,7 @@ namespace Configuration
 					int interleaveIndex = 1;
 					foreach( CameraFile node in theFileList )
 					{
-						if( node.parent == selectedNode )
+						if( node.parent == selectedNode && node.IsFolder == false )
 						{
 							node.imageInfo.InterleaveIndex = interleaveIndex++;
 							if( interleaveIndex > maxInterleave )

@@ -106,6 +106,12 @@ namespace Security.Tests
 			return (T)target.GetType().GetField(field, Any).GetValue(target);
 		}
 
+		/// <summary>Whether the control itself is enabled, apart from its parents (Mono's own flag).</summary>
+		public static bool OwnEnabled(Control control)
+		{
+			return (bool)typeof(Control).GetField("is_enabled", Any).GetValue(control);
+		}
+
 		public static void Set(object target, string field, object value)
 		{
 			target.GetType().GetField(field, Any).SetValue(target, value);
