@@ -1620,8 +1620,8 @@ namespace Configuration
 		/// </summary>
 		private void DoOpenRecentProject( )
 		{
-			checkBoxDeinterleavePreview.Checked = theProject.Setup.DeinterleavePreview;
 			numericUpDownPreviewInterleaveIndex.Value = theProject.Setup.InterleaveIndexPreview;
+			checkBoxDeinterleavePreview.Checked = theProject.Setup.DeinterleavePreview;
 			this.RefreshFileTree( );
 
 			ArrayList aFileNames = theProject.CheckedFileNames;

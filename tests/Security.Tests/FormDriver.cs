@@ -106,6 +106,12 @@ namespace Security.Tests
 			return (T)target.GetType().GetField(field, Any).GetValue(target);
 		}
 
+		/// <summary>Every control inside the given one, at any depth.</summary>
+		public static IEnumerable<Control> Controls(Control parent)
+		{
+			return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Controls(child)));
+		}
+
 		/// <summary>Whether the control itself is enabled, apart from its parents (Mono's own flag).</summary>
 		public static bool OwnEnabled(Control control)
 		{
