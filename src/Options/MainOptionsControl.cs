@@ -73,9 +73,9 @@ namespace Options
 			{
 				Label labelRow = new Label();
 				labelRow.Text = label;
-				labelRow.SetBounds(3, 6 + 27 * i, 150, 20);
+				labelRow.SetBounds(3, 6 + 27 * i, 165, 20);
 				this.panel1.Controls.Add(labelRow);
-				left = 156;
+				left = 171;
 			}
 			control.SetBounds(left, 3 + 27 * i, 357 - left - 6, 20);
 			control.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;

@@ -23,9 +23,7 @@ namespace GBAboutBox
 			ClientSize = new Size(420, ShowDetails ? 240 : 100);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			StartPosition = FormStartPosition.CenterParent;
-			TextBox text = new TextBox();
-			text.Multiline = true;
-			text.ReadOnly = true;
+			Label text = new Label();
 			text.SetBounds(12, 12, 396, ClientSize.Height - 53);
 			text.Text = string.Format("{0}{1}Version {2}", program.Name, Environment.NewLine, program.Version);
 			if (ShowDetails)

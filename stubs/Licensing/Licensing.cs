@@ -117,7 +117,7 @@ public class LicenseDialog : Form
 
 	public void SetLicense(LicenseInfo license)
 	{
-		labelLicense.Text = string.Format("{0}{1}{2}This copy is not registered.", m_sProductName, Environment.NewLine, license.GetRegistrationName()) + Environment.NewLine;
+		labelLicense.Text = string.Format("{0}{1}{2}{1}This copy is not registered.", m_sProductName, Environment.NewLine, license.GetRegistrationName());
 	}
 }
 

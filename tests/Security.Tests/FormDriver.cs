@@ -48,9 +48,12 @@ namespace Security.Tests
 			}
 		}
 
-		/// <summary>Starts the program's main window as Program.Main does, past the licence message.</summary>
+		/// <summary>Starts the program's main window as Program.Main does, past the licence message,
+		/// as a new user: without an options file.</summary>
 		public static MainForm Start(params string[] args)
 		{
+			new Options.Opts();
+			File.Delete(Options.Opts.pathName);
 			Messages.Clear();
 			Answers.Clear();
 			OnDialog = null;
