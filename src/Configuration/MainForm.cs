@@ -1409,8 +1409,8 @@ namespace Configuration
 			groupBoxOutput.Enabled = licenseTrial.IsActive( ) || licenseProduct.IsActive( );
 			groupBoxPreview.Enabled = licenseTrial.IsActive( ) || licenseProduct.IsActive( );
 
-			// Writes project details to the debug panel only when this debug flag is set and a
-			// debug panel exists.
+			// Writes project details to the debug panel only when this debug flag is set; the
+			// panel is made and shown the first time.
 			if( opts.debugOpts.get_Flag( "showProjectInfoInDebugPanel" ) )
 			{
 				if( debugOut == null || debugOut.IsDisposed )
