@@ -3023,9 +3023,10 @@ namespace Configuration
 					{
 						itemCount++;
 
-						// Shows the file being copied in the preview.
+						// Shows the file being copied in the preview; the repaint is asked of the
+						// window's own thread, since Mono's X11 calls are not safe from this one.
 						previewNode = node;
-						imageDisplayArea.Invalidate();
+						imageDisplayArea.BeginInvoke( new MethodInvoker( imageDisplayArea.Invalidate ) );
 
 						ImageInfo imageInfoClone = ( ImageInfo )node.imageInfo.Clone();
 

@@ -54,6 +54,13 @@ namespace Security.Tests
 		{
 			new Options.Opts();
 			File.Delete(Options.Opts.pathName);
+			// The form keeps its working state in static fields: a new process starts with these.
+			Dictionary<string, object> fresh = new Dictionary<string, object> { { "checkedIndexes", new System.Collections.ArrayList() },
+				{ "nodesChecked", new System.Collections.ArrayList() }, { "delayDoEvents", 0 }, { "previewNode", null }, { "selectedNode", null }, { "playImages", true } };
+			foreach (KeyValuePair<string, object> field in fresh)
+			{
+				typeof(MainForm).GetField(field.Key, Any).SetValue(null, field.Value);
+			}
 			Messages.Clear();
 			Answers.Clear();
 			OnDialog = null;
@@ -65,6 +72,9 @@ namespace Security.Tests
 			}
 			timer.Start();
 			MainForm form = new MainForm(args);
+			// A test's form is disposed, not closed by a user: its closing handler, which saves the
+			// options and asks about the project, is taken off so a late close can't reach the next test.
+			form.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), form, typeof(MainForm).GetMethod("OnClosing", Any, null, new[] { typeof(object), typeof(FormClosingEventArgs) }, null));
 			form.Show();
 			Pump(() => false, 200);
 			return form;

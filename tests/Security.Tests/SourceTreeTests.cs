@@ -168,6 +168,7 @@ namespace Security.Tests
 				FormDriver.Get<NumericUpDown>(form, "numericUpDownPreviewInterleaveIndex").Value = 2;
 				FormDriver.Get<CheckBox>(form, "checkBoxDeinterleavePreview").Checked = true;
 				TrackBar trackBar = FormDriver.Get<TrackBar>(form, "trackBarPreview");
+				trackBar.Value = trackBar.Maximum;
 				for (int value = trackBar.Minimum; value <= trackBar.Maximum; value++)
 				{
 					trackBar.Value = value;
