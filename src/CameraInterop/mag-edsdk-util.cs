@@ -135,7 +135,7 @@ namespace CameraInterop
 
 		public virtual uint SetCameraAdded(CameraApi.ContextCallback inCameraAddedHandler, IntPtr inContext)
 		{
-			return EdsSetCameraAddedHandler(inCameraAddedHandler, IntPtr.Zero);
+			return EdsSetCameraAddedHandler(inCameraAddedHandler, inContext);
 		}
 
 		public virtual uint SetPropertyEvent(IntPtr inCamera, uint @event, CameraApi.StatusCallback inPropertyEventHandler, IntPtr inContext)
@@ -237,14 +237,19 @@ namespace CameraInterop
 
 		/// <summary>
 		/// Unlike the fixed-size readers, this one first asks the SDK for the property's size and
-		/// allocates exactly that much. On error it returns a default Header rather than copying
-		/// from the block.
+		/// allocates exactly that much. On error, of either call, it returns a default Header
+		/// rather than copying from the block.
 		/// </summary>
 		public virtual uint GetPropertyBlock(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Header outValue)
 		{
 			int iMemSize = 0;
 			CameraApi.DataType iDataType;
-			uint err = EdsGetPropertySize(inRef, inPropertyID, 0, out iDataType, out iMemSize);
+			uint err = EdsGetPropertySize(inRef, inPropertyID, inParam, out iDataType, out iMemSize);
+			if (err != 0)
+			{
+				outValue = new CameraApi.Header();
+				return err;
+			}
 			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
 			err = EdsGetPropertyData(inRef, inPropertyID, inParam, iMemSize, iPropertyData);
 			if (err == 0)
@@ -427,7 +432,8 @@ namespace CameraInterop
 		/// <summary>
 		/// Keeps the delegate in a static field so the garbage collector cannot reclaim it while
 		/// native code still holds the callback pointer. The null check means registration happens
-		/// only once until ClearHandlerAndTerminate clears the field.
+		/// only once until ClearHandlerAndTerminate clears the field; a refused registration
+		/// clears it too, so the next call tries again.
 		/// </summary>
 		public void EnsureHandlerRegistered()
 		{
@@ -435,6 +441,10 @@ namespace CameraInterop
 			{
 				cameraAddedHandler = new CameraApi.ContextCallback(HandleCameraAdded);
 				uint err = SetCameraAdded(cameraAddedHandler, IntPtr.Zero);
+				if (err != 0)
+				{
+					cameraAddedHandler = null;
+				}
 			}
 		}
 
@@ -492,12 +502,13 @@ namespace CameraInterop
 			IntPtr sStream = IntPtr.Zero;
 			IntPtr sImage = IntPtr.Zero;
 			IntPtr sPointer = IntPtr.Zero;
+			GCHandle pinnedPtr = new GCHandle();
 			uint err = 0;
 			try
 			{
 				// The stream handle is the root object; the image reference and memory stream
 				// created below depend on it. All three are released in the finally block.
-				err = this.OpenFileStream(FileInf.FullName, CameraApi.FileCreateDisposition.OpenExisting, CameraApi.AccessMode.ReadWrite, out sStream);
+				err = this.OpenFileStream(FileInf.FullName, CameraApi.FileCreateDisposition.OpenExisting, CameraApi.AccessMode.Read, out sStream);
 				if (err == 0)
 				{
 					err = this.CreateImageReference(sStream, out sImage);
@@ -650,7 +661,7 @@ namespace CameraInterop
 						}
 						// Pinning stops the garbage collector from moving the array while the SDK
 						// memory stream writes into its address.
-						GCHandle pinnedPtr = GCHandle.Alloc(sBuffer, GCHandleType.Pinned);
+						pinnedPtr = GCHandle.Alloc(sBuffer, GCHandleType.Pinned);
 						IntPtr sBufferPtr = pinnedPtr.AddrOfPinnedObject();
 						// Wraps the pinned array as an SDK stream, so GetImageData writes pixels
 						// straight into sBuffer.
@@ -659,11 +670,11 @@ namespace CameraInterop
 						{
 							throw new Exception(string.Format("EdsCreateMemoryStreamFromPointer", CameraApi.GetErrorName(err)));
 						}
-						// When OffsetY equals 16, the thumbnail is requested as RGB16; otherwise
-						// it is requested as 8-bit RGB.
+						// The buffer and the bitmap hold 8 bits a component, so the thumbnail is
+						// requested as 8-bit RGB also when OffsetY says 16.
 						if (sImageInfo.OffsetY == 16)
 						{
-							err = this.GetImageData(sImage, sImageSource, CameraApi.FileFormat.RGB16, sImageInfo.Bounds, sRect, sPointer);
+							err = this.GetImageData(sImage, sImageSource, CameraApi.FileFormat.RGB, sImageInfo.Bounds, sRect, sPointer);
 						}
 						else
 						{
@@ -685,10 +696,9 @@ namespace CameraInterop
 						{
 							throw new Exception(string.Format("EdsGetPointer", CameraApi.GetErrorName(err)));
 						}
-						// GDI+ needs each row's byte count rounded up to a multiple of 4. For
-						// example, width 160 gives (480 + 3) & ~3 = 480, and width 161 gives (483
-						// + 3) & ~3 = 484.
-						int sStride = (sRect.Rows * 3 + 3) & ~3;
+						// The SDK writes the rows packed, with no padding: width 161 gives rows of
+						// 483 bytes. Each is copied into the bitmap's own padded row.
+						int sStride = sRect.Rows * 3;
 						// The rows are copied into a bitmap that owns its pixel memory, so BmThumb
 						// stays valid after the buffer is unpinned and the stream is released (a
 						// bitmap over the pinned memory copies as blank under Mono's libgdiplus).
@@ -700,7 +710,6 @@ namespace CameraInterop
 						}
 						sBitmap.UnlockBits(sData);
 						FileInf.BmThumb = sBitmap;
-						pinnedPtr.Free();
 					}
 				}
 			}
@@ -710,7 +719,9 @@ namespace CameraInterop
 			finally
 			{
 				// Handles are released in reverse order of creation. The zero checks mean a
-				// failure part-way releases only what was actually created.
+				// failure part-way releases only what was actually created; the buffer is unpinned
+				// likewise.
+				if (pinnedPtr.IsAllocated) pinnedPtr.Free();
 				if (sPointer != IntPtr.Zero) this.ReleaseHandle(sPointer);
 				if (sImage != IntPtr.Zero) this.ReleaseHandle(sImage);
 				if (sStream != IntPtr.Zero) this.ReleaseHandle(sStream);

@@ -658,7 +658,7 @@ namespace CameraSdk
 				case ObjectEvent_FolderUpdateItems: name = "ObjectEvent_FolderUpdateItems"; break;
 				case ObjectEvent_DirItemCreated: name = "ObjectEvent_DirItemCreated"; break;
 				case ObjectEvent_DirItemRemoved: name = "ObjectEvent_DirItemRemoved"; break;
-				case ObjectEvent_DirItemInfoChanged: name = "ObjectEvent_VolumeUpdateItems"; break;
+				case ObjectEvent_DirItemInfoChanged: name = "ObjectEvent_DirItemInfoChanged"; break;
 				case ObjectEvent_DirItemContentChanged: name = "ObjectEvent_DirItemContentChanged"; break;
 				case ObjectEvent_DirItemRequestTransfer: name = "ObjectEvent_DirItemRequestTransfer"; break;
 				case ObjectEvent_DirItemRequestTransferDT: name = "ObjectEvent_DirItemRequestTransferDT"; break;
@@ -1174,13 +1174,13 @@ namespace CameraSdk
 			MRAW = 0x0164FF0F,
 
 			/// <summary>mRAW + Large Jpeg</summary>
-			MRAWpLarge = 0x16400010,
+			MRAWpLarge = 0x01640010,
 			/// <summary>mRAW + Medium1 Jpeg</summary>
-			MRAWpMedium1 = 0x16400510,
+			MRAWpMedium1 = 0x01640510,
 			/// <summary>mRAW + Medium2 Jpeg</summary>
-			MRAWpMedium2 = 0x16400610,
+			MRAWpMedium2 = 0x01640610,
 			/// <summary>mRAW + Small Jpeg</summary>
-			MRAWpSmall = 0x16400210,
+			MRAWpSmall = 0x01640210,
 			/// <summary>mRAW + Large Jpeg Fine </summary>
 			MRAWpLarge_Fine = 0x01640013,
 			/// <summary>mRAW + Large Jpeg Normal</summary>
@@ -2275,10 +2275,10 @@ namespace CameraSdk
 
 			MRAW = 0x01640F0F,
 
-			MRAWpLarge = 0x16400010,
-			MRAWpMedium1 = 0x16400510,
-			MRAWpMedium2 = 0x16400610,
-			MRAWpSmall = 0x16400210,
+			MRAWpLarge = 0x01640010,
+			MRAWpMedium1 = 0x01640510,
+			MRAWpMedium2 = 0x01640610,
+			MRAWpSmall = 0x01640210,
 			MRAWpLarge_Fine = 0x01640013,
 			MRAWpLarge_Normal = 0x01640012,
 			MRAWpMedium_Fine = 0x01640113,

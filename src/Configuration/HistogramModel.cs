@@ -78,9 +78,13 @@ namespace Configuration
         public Object Clone()
 		{
             HistogramModel clone = new HistogramModel();
-            // MemberwiseClone is shallow, so the clone shares the four count arrays with this
-            // instance.
+            // MemberwiseClone is shallow, so the clone gets copies of the four count arrays of its
+            // own.
             clone = (HistogramModel)MemberwiseClone();
+            clone.intensityCounts = (ulong[])intensityCounts.Clone();
+            clone.redCounts = (ulong[])redCounts.Clone();
+            clone.greenCounts = (ulong[])greenCounts.Clone();
+            clone.blueCounts = (ulong[])blueCounts.Clone();
 			return (clone);
 		} // Clone()
 
@@ -119,8 +123,8 @@ namespace Configuration
 				if (bin.Height+bin.Position+bin.Size > 0) maxLevel = i;
 			}
 			// Weighted mean level: bins 10 and 20 with two counts each give (20 + 40) / 4 = 15.
-			// With no intensity counts the division is 0/0, so mean becomes NaN.
-			mean = (double)iTotal / (double)(iCounts);
+			// With no intensity counts the mean is 0, as for a bitmap.
+			mean = iCounts > 0 ? (double)iTotal / (double)(iCounts) : 0;
 		} // LoadFromData()
 
 		public void DrawHistogram(Graphics g, int x, int y, int cx, int cy)

@@ -1167,12 +1167,15 @@ namespace Configuration
 			// check change or playback is pending.
 			fTimer.Enabled = true;
 
-			// Any exception here, including a division by a zero PreviewFrameRate in the loaded
-			// options, falls back to default options.
+			// Any exception here falls back to default options; a zero PreviewFrameRate in the
+			// loaded options keeps them and leaves the timer's interval as it is.
 			try
 			{
 				opts = Options.Opts.OptsLoad( );
-				fTimer.Interval = 1000 / opts.mainOpts.PreviewFrameRate;
+				if( opts.mainOpts.PreviewFrameRate > 0 )
+				{
+					fTimer.Interval = 1000 / opts.mainOpts.PreviewFrameRate;
+				}
 			}
 			catch( Exception )
 			{
@@ -1299,14 +1302,18 @@ namespace Configuration
 		}
 
 		/// <summary>
-		/// Stops the camera controller first, then stores the window state; for a maximized or
-		/// minimized window RestoreBounds gives the normal size and place, so the next start
-		/// doesn't open at full-screen size. Close raises FormClosing, so OnClosing runs after this
-		/// when closeForm is true.
+		/// Stops the camera controller when called from OnClosing (closeForm false), after the
+		/// save question, then stores the window state; for a maximized or minimized window
+		/// RestoreBounds gives the normal size and place, so the next start doesn't open at
+		/// full-screen size. Close raises FormClosing, so OnClosing runs after this when closeForm
+		/// is true, and a Cancel answer there leaves the controller working.
 		/// </summary>
 		public void SaveWindowState( bool closeForm )
 		{
-			cameraController.ClearHandlerAndTerminate( );
+			if( !closeForm )
+			{
+				cameraController.ClearHandlerAndTerminate( );
+			}
 			global::AppConfig.AppSettings.Default.MyState = this.WindowState;
 			if( this.WindowState == FormWindowState.Normal )
 			{
@@ -1661,13 +1668,23 @@ namespace Configuration
 		}
 
 		/// <summary>
-		/// On a load failure the error is shown and a new project takes over; the finally block
-		/// re-applies and rescans whichever project is now current and adds its path to the recent
-		/// list. Returns true only when the file loaded.
+		/// A changed project is asked about first, as New does: Cancel keeps it and returns false,
+		/// Yes saves it. On a load failure the error is shown and a new project takes over; the
+		/// finally block re-applies and rescans whichever project is now current and adds its path
+		/// to the recent list. Returns true only when the file loaded.
 		/// </summary>
 		private bool OpenProject( string fileName )
 		{
 			bool openedOK = false;
+			DialogResult dlgResult = this.DoSave( );
+			if( dlgResult == DialogResult.Cancel )
+			{
+				return false;
+			}
+			if( dlgResult == DialogResult.Yes )
+			{
+				SaveProject( theProject.PathName );
+			}
 			try
 			{
 				theProject = Project.Proj.Open( fileName );
@@ -2105,8 +2122,8 @@ namespace Configuration
 			}
 			// During deinterleaved preview the step is the folder's interleave maximum, so only
 			// one group is visited. With a maximum of 3, preview index 2 and a track-bar maximum
-			// of 8, values go 1, 4, 7, and then 10 wraps back to 1. Setting Value raises
-			// ValueChanged, which moves the preview.
+			// of 8, values go 1, 4, 7, and then 10 wraps back to 1, or to the maximum when that is
+			// less. Setting Value raises ValueChanged, which moves the preview.
 			if( playImages && ( checkedIndexes.Count > 0 ) )
 			{
 				int deinterleaveCount = 1;
@@ -2121,7 +2138,7 @@ namespace Configuration
 					val = 0;
 					if( theProject.Setup.DeinterleavePreview )
 					{
-						val = theProject.Setup.InterleaveIndexPreview - 1;
+						val = Math.Min( theProject.Setup.InterleaveIndexPreview - 1, trackBarPreview.Maximum );
 					}
 				}
 				trackBarPreview.Value = val;
@@ -2340,7 +2357,8 @@ namespace Configuration
 
 		/// <summary>
 		/// Asks a running thumbnail worker to stop without waiting for it, then rebuilds the root
-		/// node, the file list and the tree from scratch on the UI thread.
+		/// node, the file list and the tree from scratch on the UI thread. The new tree has no
+		/// checks, so the checked files are gathered again as after a check change.
 		/// </summary>
 		private void RefreshFileTree( )
 		{
@@ -2349,9 +2367,10 @@ namespace Configuration
 			DirectoryInfo dirInfo = new DirectoryInfo( theProject.Setup.SourceFolder );
 
 			rootNode = new CameraFile( dirInfo.FullName, dirInfo.Name, null, true );
+			theFileList = new ArrayList( );
 			rootNode.ReferenceIndex = theFileList.Add( rootNode );
 			rootNode.FolderCount = 1;
-			theFileList = new ArrayList( );
+			delayDoEvents = 2 * fTimer.Interval;
 
 			numberFilesClassified = 0;
 			numberFilesToClassify = GetNumberFiles( rootNode.FullName, theProject.Setup.IncludeSubFolders );
@@ -2540,7 +2559,7 @@ namespace Configuration
 						info.Tv = "";
 						info.fileName = node.Name;
 						info.InterleaveIndex = 1;
-						info.ImageNumber = time++;
+						info.ImageNumber = ++time;
 
 						folderNode.folderLog.list.Add( info );
 						node.imageInfo = info;
@@ -2839,14 +2858,15 @@ namespace Configuration
 		}
 
 		/// <summary>
-		/// If a run is still busy it is only asked to stop, and this request is then dropped until
-		/// the next check change starts a run.
+		/// If a run is still busy it is asked to stop, and the check refresh is tried again on the
+		/// next timer tick, until a new run starts.
 		/// </summary>
 		private void BackgroundWorkerGetFiles( )
 		{
 			if( backgroundWorkerGetFiles.IsBusy )
 			{
 				backgroundWorkerGetFiles.CancelAsync( );
+				delayDoEvents = fTimer.Interval;
 				return;
 			}
 
@@ -2896,7 +2916,7 @@ namespace Configuration
 
 		/// <summary>
 		/// On an error only the message is shown; otherwise the progress bar is reset, an open
-		/// dialog is closed and a pending close is finished.
+		/// dialog is closed unless a resequence run still owns it, and a pending close is finished.
 		/// </summary>
 		private void BackgroundWorkerGetFilesRunWorkerCompleted( object sender, RunWorkerCompletedEventArgs e )
 		{
@@ -2907,7 +2927,7 @@ namespace Configuration
 			}
 
 			statusStripProgressBarMain.Value = 0;
-			if( dlg != null )
+			if( dlg != null && !backgroundWorkerResequence.IsBusy )
 			{
 				dlg.Close( );
 			}
@@ -3199,7 +3219,7 @@ namespace Configuration
 			if( updatingControls == false )
 			{
 				TrackBar tb = ( TrackBar )sender;
-				this.DisplayChangedImageFrame( (double)tb.Value / (double)tb.Maximum );
+				this.DisplayChangedImageFrame( tb.Maximum > 0 ? (double)tb.Value / (double)tb.Maximum : 0d );
 				if( playImages == false && previewNode != null )
 				{
 					TreeNode prevTreeNode = ( TreeNode )previewNode.treeNode;

@@ -61,8 +61,8 @@ namespace Configuration
 				if (waitTime > 0)
 				{
 					// Twenty steps of 0.05: waitTime 1000 gives 50 ms sleeps and timer ticks, so
-					// fading out also takes about a second.
-					int singleSleep = (int)Math.Round(((double)waitTime / 20.0));
+					// fading out also takes about a second. A step is at least 1 ms.
+					int singleSleep = Math.Max(1, (int)Math.Round(((double)waitTime / 20.0)));
 					instance.timer1.Interval = singleSleep;
 					for (int i=0; i<=waitTime; i += singleSleep)
 					{
@@ -110,10 +110,11 @@ namespace Configuration
 			// First, defer to the base class implementation.
 			base.OnClosing(e);
 
-			// Interval 1 comes only from a zero waitTime and skips the fade.
+			// Interval 1 comes from a zero or very short waitTime and skips the fade.
 			if (timer1.Interval == 1)
 			{
 				e.Cancel = false;
+				instance = null;
 				return;
 			}
 			

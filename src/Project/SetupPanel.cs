@@ -336,9 +336,13 @@ namespace Project
 
         private void Edit(object sender)
         {
-            // A row must be selected, because SelectedIndex is used directly for the item
-            // rectangle and text. Example with ms_iDelta 5: a row at (0, 13) sized 160 by 13 gives
-            // an editor at (5, 18) sized 150 by 8.
+            // Without a selected row nothing is edited, because SelectedIndex is used directly for
+            // the item rectangle and text. Example with ms_iDelta 5: a row at (0, 13) sized 160 by
+            // 13 gives an editor at (5, 18) sized 150 by 8.
+            if (((ListBox)sender).SelectedIndex < 0)
+            {
+                return;
+            }
             m_listBox = (ListBox)sender;
             m_iIndex = m_listBox.SelectedIndex;
             Rectangle rectangle = m_listBox.GetItemRectangle(m_iIndex);
@@ -355,8 +359,6 @@ namespace Project
             // Focus plus SelectAll lets typing replace the whole old value.
             textBox.Focus();
             textBox.SelectAll();
-            textBox.KeyPress += new KeyPressEventHandler(ConfirmEdit);
-            textBox.LostFocus += new EventHandler(EndEdit);
         } // Edit()
 
 

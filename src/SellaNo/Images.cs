@@ -419,23 +419,17 @@ namespace SellaNo
 		}
 
 		/// <summary>
-		/// Overwrites logFile if it exists; any exception is caught and dropped, so the caller is
-		/// never told whether the write succeeded.
+		/// Overwrites logFile if it exists; an exception reaches the caller, and the file is closed
+		/// either way.
 		/// </summary>
 		public void SaveImageLog(string logFile)
 		{
-			try
+			using (FileStream fs = File.Create(logFile))
 			{
-				FileStream fs = File.Create(logFile);
-
 				// Same text as xmlNameSpace; the two must stay identical or LoadImageLog will not
 				// match the root element of saved files.
 				XmlSerializer xs = new XmlSerializer(typeof(ImageLog), "http://www.photo-sequencer.example");
 				xs.Serialize(fs, this);
-				fs.Close();
-			}
-			catch(Exception)
-			{
 			}
 		}
 
@@ -491,7 +485,7 @@ namespace SellaNo
 						vertices[j+1].X = (i+1) * width / numberToDisplay;
 						vertices[j+1].Y = vertices[j].Y;
 					}
-					g.DrawLines(new Pen(System.Drawing.Brushes.Red), vertices);
+					g.DrawLines(Pens.Red, vertices);
 
 					for (i=0; i<numberToDisplay; i++)
 					{
@@ -503,7 +497,7 @@ namespace SellaNo
 						vertices[j+1].X = (i+1) * width / numberToDisplay;
 						vertices[j+1].Y = vertices[j].Y;
 					}
-					g.DrawLines(new Pen(System.Drawing.Brushes.Green), vertices);
+					g.DrawLines(Pens.Green, vertices);
 
 					for (i=0; i<numberToDisplay; i++)
 					{
@@ -515,7 +509,7 @@ namespace SellaNo
 						vertices[j+1].X = (i+1) * width / numberToDisplay;
 						vertices[j+1].Y = vertices[j].Y;
 					}
-					g.DrawLines(new Pen(System.Drawing.Brushes.Blue), vertices);
+					g.DrawLines(Pens.Blue, vertices);
 
 					// LUMINANCE
 					for (i=0; i<numberToDisplay; i++)
@@ -528,11 +522,11 @@ namespace SellaNo
 						vertices[j+1].X = (i+1) * width / numberToDisplay;
 						vertices[j+1].Y = vertices[j].Y;
 					}
-					g.DrawLines(new Pen(System.Drawing.Brushes.Yellow), vertices);
+					g.DrawLines(Pens.Yellow, vertices);
 
 					string measurement;
 					measurement = "Luminance";
-					g.DrawString (measurement,f,new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255,255,255,255)),new PointF(0,yOffset));
+					g.DrawString (measurement,f,Brushes.White,new PointF(0,yOffset));
 				
 					// TV
 					yOffset = itemHeight;
@@ -570,7 +564,7 @@ namespace SellaNo
 							vertices[j+1].X = (i+1) * width / numberToDisplay;
 							vertices[j+1].Y = vertices[j].Y;
 						}
-						g.DrawLines(new Pen(System.Drawing.Brushes.Yellow),vertices);
+						g.DrawLines(Pens.Yellow,vertices);
 					}
 					catch (System.Exception)
 					{
@@ -578,7 +572,7 @@ namespace SellaNo
 					// Any exception inside the band's try block is swallowed, so the band may be
 					// partly drawn or empty, but this label is still drawn.
 					measurement = "Tv";
-					g.DrawString (measurement,f,new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255,255,255,255)),new PointF(0,yOffset));
+					g.DrawString (measurement,f,Brushes.White,new PointF(0,yOffset));
 
 					// AV
 					yOffset = 2 * itemHeight;
@@ -611,13 +605,13 @@ namespace SellaNo
 							vertices[j+1].X = (i+1) * width / numberToDisplay;
 							vertices[j+1].Y = vertices[j].Y;
 						}
-						g.DrawLines(new Pen(System.Drawing.Brushes.Yellow),vertices);
+						g.DrawLines(Pens.Yellow,vertices);
 					}
 					catch (System.Exception)
 					{
 					}
 					measurement = "Av";
-					g.DrawString (measurement,f,new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255,255,255,255)),new PointF(0,yOffset));
+					g.DrawString (measurement,f,Brushes.White,new PointF(0,yOffset));
 
 					// ISO
 					yOffset = 3 * itemHeight;
@@ -648,13 +642,13 @@ namespace SellaNo
 							vertices[j+1].X = (i+1) * width / numberToDisplay;
 							vertices[j+1].Y = vertices[j].Y;
 						}
-						g.DrawLines(new Pen(System.Drawing.Brushes.Yellow),vertices);
+						g.DrawLines(Pens.Yellow,vertices);
 					}
 					catch (System.Exception)
 					{
 					}
 					measurement = "ISO";
-					g.DrawString (measurement,f,new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255,255,255,255)),new PointF(0,yOffset));
+					g.DrawString (measurement,f,Brushes.White,new PointF(0,yOffset));
 
 					// Draw the line corresponding to the current position.
 					vertices[0].X = (afterIndex - 1) * width / numberToDisplay;
@@ -663,7 +657,8 @@ namespace SellaNo
 					vertices[0].Y = 0;
 					vertices[1].X = vertices[0].X;
 					vertices[1].Y = height;
-					g.DrawLine(new Pen(System.Drawing.Brushes.Red),vertices[0],vertices[1]);
+					g.DrawLine(Pens.Red,vertices[0],vertices[1]);
+					f.Dispose();
 				}
 			}
 

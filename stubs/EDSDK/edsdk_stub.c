@@ -24,6 +24,7 @@
 
 /* Error codes, numbered as the EDS_ERR_* constants in CameraApi.cs. */
 #define EDS_ERR_OK                       0x00
+#define EDS_ERR_INTERNAL_ERROR           0x02
 #define EDS_ERR_MEM_ALLOC_FAILED         0x03
 #define EDS_ERR_NOT_SUPPORTED            0x07
 #define EDS_ERR_FILE_NOT_FOUND           0x22
@@ -56,8 +57,10 @@ static void *checked(void *ref, uint32_t tag)
     return (ref != NULL && *(uint32_t *)ref == tag) ? ref : NULL;
 }
 
-EXPORT uint32_t EdsInitializeSDK(void) { return EDS_ERR_OK; }
-EXPORT uint32_t EdsTerminateSDK(void) { return EDS_ERR_OK; }
+/* Files are opened only between EdsInitializeSDK and EdsTerminateSDK. */
+static int initialized;
+EXPORT uint32_t EdsInitializeSDK(void) { initialized = 1; return EDS_ERR_OK; }
+EXPORT uint32_t EdsTerminateSDK(void) { initialized = 0; return EDS_ERR_OK; }
 
 /* Read-only: opens an existing file (disposition and access are not used to create or write). */
 EXPORT uint32_t EdsCreateFileStream(const char *fileName, uint32_t disposition, uint32_t access, void **outStream)
@@ -67,6 +70,7 @@ EXPORT uint32_t EdsCreateFileStream(const char *fileName, uint32_t disposition, 
     (void)disposition; (void)access;
     if (outStream == NULL) return EDS_ERR_INVALID_POINTER;
     *outStream = NULL;
+    if (!initialized) return EDS_ERR_INTERNAL_ERROR;
     if (fileName == NULL) return EDS_ERR_INVALID_PARAMETER;
     if ((f = fopen(fileName, "rb")) == NULL)
         return errno == ENOENT ? EDS_ERR_FILE_NOT_FOUND
@@ -270,7 +274,7 @@ EXPORT uint32_t EdsGetPropertyData(void *image, uint32_t propertyId, int32_t par
 }
 
 /* Size the picture is delivered at: full size (source 0) or a thumbnail (source 1) whose
- * longest side is 160, width a multiple of 4 so 24-bit rows need no padding. */
+ * longest side is 160. */
 static uint32_t output_size(Image *img, uint32_t source, unsigned *w, unsigned *h)
 {
     unsigned long long W = img->width, H = img->height;
@@ -279,8 +283,7 @@ static uint32_t output_size(Image *img, uint32_t source, unsigned *w, unsigned *
     if (source != 1) return EDS_ERR_NOT_SUPPORTED;
     if (W >= H) { *w = 160; *h = (unsigned)((H * 160 + W / 2) / W); }
     else        { *h = 160; *w = (unsigned)((W * 160 + H / 2) / H); }
-    *w = (*w + 2) / 4 * 4;
-    if (*w < 4) *w = 4;
+    if (*w < 1) *w = 1;
     if (*h < 1) *h = 1;
     return EDS_ERR_OK;
 }

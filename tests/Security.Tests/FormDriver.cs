@@ -52,8 +52,18 @@ namespace Security.Tests
 		/// as a new user: without an options file.</summary>
 		public static MainForm Start(params string[] args)
 		{
+			return StartWith(null, args);
+		}
+
+		/// <summary>Starts as Start does, with these options saved first when given.</summary>
+		public static MainForm StartWith(Options.Opts saved, params string[] args)
+		{
 			new Options.Opts();
 			File.Delete(Options.Opts.pathName);
+			if (saved != null)
+			{
+				saved.OptsSave();
+			}
 			// The form keeps its working state in static fields: a new process starts with these.
 			Dictionary<string, object> fresh = new Dictionary<string, object> { { "checkedIndexes", new System.Collections.ArrayList() },
 				{ "nodesChecked", new System.Collections.ArrayList() }, { "delayDoEvents", 0 }, { "previewNode", null }, { "selectedNode", null }, { "playImages", true } };
@@ -74,10 +84,25 @@ namespace Security.Tests
 			MainForm form = new MainForm(args);
 			// A test's form is disposed, not closed by a user: its closing handler, which saves the
 			// options and asks about the project, is taken off so a late close can't reach the next test.
-			form.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), form, typeof(MainForm).GetMethod("OnClosing", Any, null, new[] { typeof(object), typeof(FormClosingEventArgs) }, null));
+			form.FormClosing -= ClosingHandler(form);
 			form.Show();
 			Pump(() => false, 200);
 			return form;
+		}
+
+		/// <summary>The form's own closing handler, which asks about the project and saves the options.</summary>
+		public static FormClosingEventHandler ClosingHandler(MainForm form)
+		{
+			return (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), form, typeof(MainForm).GetMethod("OnClosing", Any, null, new[] { typeof(object), typeof(FormClosingEventArgs) }, null));
+		}
+
+		/// <summary>Keeps the form's worker busy after its own work, as a long run would, until the
+		/// returned gate is set.</summary>
+		public static System.Threading.ManualResetEvent Hold(MainForm form, string worker)
+		{
+			System.Threading.ManualResetEvent gate = new System.Threading.ManualResetEvent(false);
+			Get<System.ComponentModel.BackgroundWorker>(form, worker).DoWork += (sender, e) => gate.WaitOne(10000);
+			return gate;
 		}
 
 		/// <summary>Runs the message loop until the condition holds or the time is up.</summary>

@@ -53,6 +53,18 @@ namespace Security.Tests
 		}
 
 		[Fact]
+		public void AZeroFrameRateKeepsTheOtherSavedOptions()
+		{
+			Opts saved = new Opts();
+			saved.mainOpts.PreviewFrameRate = 0;
+			saved.mainOpts.DefaultOutputFolder = "/tmp/output";
+			using (MainForm form = FormDriver.StartWith(saved))
+			{
+				Assert.Equal("/tmp/output", FormDriver.Get<Opts>(form, "opts").mainOpts.DefaultOutputFolder);
+			}
+		}
+
+		[Fact]
 		public void FileTypesAndRecentProjectsAreListedOnce()
 		{
 			MainOptions options = new MainOptions();

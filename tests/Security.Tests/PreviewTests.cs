@@ -32,6 +32,11 @@ namespace Security.Tests
 			Assert.Equal(-2.0 / 3.0, shot.imageInfo.ExpCompValue, 6);
 			Assert.Equal("Auto", shot.imageInfo.WB);
 			Assert.Equal(0, shot.BmThumb.Width % 4);
+			// A thumbnail 70 pixels wide: its rows are packed, with no padding to a multiple of 4 bytes.
+			CameraFile tall = File("portrait.jpg");
+			controller.ReadCameraInfo(tall);
+			Assert.Equal(new Size(70, 160), tall.BmThumb.Size);
+			Assert.True(tall.BmThumb.GetPixel(5, 155).R > 200 && tall.BmThumb.GetPixel(64, 155).B > 200);
 
 			CameraFile noIso = File("noiso.jpg");
 			controller.ReadCameraInfo(noIso);
@@ -70,6 +75,24 @@ namespace Security.Tests
 			CameraFile folder = new CameraFile(Path.GetDirectoryName(FormDriver.Data("plain.png")), "data", null, true);
 			folder.GenerateThumbnail(controller, false);
 			Assert.Null(folder.BmThumb);
+		}
+
+		[Fact]
+		public void AHistogramCloneLoadsWithoutChangingTheOriginal()
+		{
+			HistogramModel original = new HistogramModel();
+			using (Bitmap red = new Bitmap(4, 4, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+			{
+				using (Graphics g = Graphics.FromImage(red))
+				{
+					g.Clear(Color.Red);
+				}
+				original.ComputeFromBitmap(red);
+			}
+			HistogramModel clone = (HistogramModel)original.Clone();
+			CameraSdk.CameraApi.Frame frame = new CameraSdk.CameraApi.Frame { Frames = new CameraSdk.CameraApi.ExposureFrame[256] };
+			clone.LoadFromData(frame);
+			Assert.Equal(16ul, FormDriver.Get<ulong[]>(original, "redCounts")[255]);
 		}
 
 		[Fact]

@@ -40,6 +40,14 @@ namespace Security.Tests
 				Assert.Equal("Security: Untitled.gbseqn", form.Text);
 				Assert.Empty(Checked(form));
 
+				// A changed project is asked about first; Cancel keeps it.
+				FormDriver.Scan(form, source);
+				FormDriver.Check(form, FormDriver.Node(form, "c.jpg"), TriStateTreeView.CheckState.Checked);
+				FormDriver.Answers.Enqueue(DialogResult.Cancel);
+				Assert.False((bool)FormDriver.Call(form, "OpenProject", path));
+				Assert.StartsWith("Save ", FormDriver.Messages.Last());
+				Assert.Equal(new[] { "c.jpg" }, Checked(form));
+				FormDriver.Answers.Enqueue(DialogResult.No);
 				Assert.True((bool)FormDriver.Call(form, "OpenProject", path));
 				setup = FormDriver.Project(form).Setup;
 				Assert.Equal(source, setup.SourceFolder);
@@ -73,12 +81,18 @@ namespace Security.Tests
 			using (MainForm form = FormDriver.Start())
 			{
 				Project.Setup before = FormDriver.Project(form).Setup;
+				System.Exception editError = null;
 				FormDriver.OnDialog = dialog =>
 				{
 					FormDriver.Controls(dialog).OfType<CheckBox>().Single(box => box.Name == "checkBoxCreateOutputRootNodeSubfolder").Checked = true;
+					// A double click with no row selected edits nothing.
+					ListBox names = FormDriver.Controls(dialog).OfType<ListBox>().Single(box => box.Name == "listBoxInterleaveFolders");
+					names.ClearSelected();
+					editError = Record.Exception(() => FormDriver.Call(names, "OnDoubleClick", System.EventArgs.Empty));
 					dialog.DialogResult = DialogResult.Cancel;
 				};
 				FormDriver.Click(form, "projectSettingsToolStripMenuItem_Click");
+				Assert.Null(editError);
 				Assert.Same(before, FormDriver.Project(form).Setup);
 				Assert.False(before.CreateOutputRootNodeSubfolder);
 

@@ -90,6 +90,55 @@ namespace Security.Tests
 		}
 
 		[Fact]
+		public void ARescanLeavesNoneOfTheOldChecksToCopy()
+		{
+			string output = FormDriver.NewFolder(), source;
+			using (MainForm form = Prepare(out source, output))
+			{
+				FormDriver.Scan(form, SourceTreeTests.MakeSource());
+				FormDriver.Pump(() => FormDriver.Get<int>(form, "delayDoEvents") <= 0 && !FormDriver.Get<System.ComponentModel.BackgroundWorker>(form, "backgroundWorkerGetFiles").IsBusy);
+				FormDriver.Click(form, "buttonDoit_Click");
+				Assert.Empty(Directory.GetFiles(output));
+			}
+		}
+
+		[Fact]
+		public void ThumbnailsEndingDuringAResequenceLeaveItsDialogOpen()
+		{
+			string output = FormDriver.NewFolder(), source;
+			using (MainForm form = Prepare(out source, output))
+			{
+				System.ComponentModel.BackgroundWorker resequence = FormDriver.Get<System.ComponentModel.BackgroundWorker>(form, "backgroundWorkerResequence");
+				System.Threading.ManualResetEvent thumbnails = FormDriver.Hold(form, "backgroundWorkerGetFiles");
+				System.Threading.ManualResetEvent copying = FormDriver.Hold(form, "backgroundWorkerResequence");
+				FormDriver.Tree(form).SetCheckState(FormDriver.Node(form, "b.jpg"), TriStateTreeView.CheckState.Unchecked);
+				Assert.True(FormDriver.Pump(() => FormDriver.Get<System.ComponentModel.BackgroundWorker>(form, "backgroundWorkerGetFiles").IsBusy));
+				bool closedWhileCopying = false;
+				FormDriver.OnDialog = dialog =>
+				{
+					dialog.FormClosed += (sender, e) => closedWhileCopying = resequence.IsBusy;
+					thumbnails.Set();
+					System.Threading.Tasks.Task.Delay(1000).ContinueWith(task => copying.Set());
+				};
+				FormDriver.Click(form, "buttonDoit_Click");
+				FormDriver.Pump(() => !resequence.IsBusy);
+				Assert.False(closedWhileCopying);
+			}
+		}
+
+		[Fact]
+		public void ALogThatCannotBeWrittenIsReported()
+		{
+			string output = FormDriver.NewFolder(), source;
+			Directory.CreateDirectory(Path.Combine(output, "ImageLog.xml"));
+			using (MainForm form = Prepare(out source, output))
+			{
+				FormDriver.Click(form, "buttonDoit_Click");
+				Assert.Contains("ImageLog.xml", FormDriver.Messages.Last());
+			}
+		}
+
+		[Fact]
 		public void AnOutputFolderInsideTheSourceIsRefused()
 		{
 			string source;

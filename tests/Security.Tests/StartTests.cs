@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using System.Windows.Forms;
 using Configuration;
 using Xunit;
@@ -22,6 +24,40 @@ namespace Security.Tests
 				{
 					Assert.False(FormDriver.Get<GroupBox>(form, name).Enabled);
 				}
+			}
+		}
+
+		[Fact]
+		public void TheSplashClosesAndCanBeShownAgain()
+		{
+			Type splash = typeof(MainForm).Assembly.GetType("Configuration.SplashForm");
+			FieldInfo instance = splash.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
+			foreach (int waitTime in new[] { 5, 0 })
+			{
+				splash.GetMethod("ShowTimed").Invoke(null, new object[] { waitTime });
+				Form shown = (Form)instance.GetValue(null);
+				Assert.True(shown.Visible);
+				splash.GetMethod("CloseSplash").Invoke(null, null);
+				Assert.True(FormDriver.Pump(() => instance.GetValue(null) == null && shown.IsDisposed));
+			}
+		}
+
+		[Fact]
+		public void ExitAnsweredWithCancelLeavesTheWindowWorking()
+		{
+			string folder = SourceTreeTests.MakeSource();
+			using (MainForm form = FormDriver.Start())
+			{
+				FormDriver.Scan(form, folder);
+				FormDriver.Check(form, FormDriver.Node(form, "a.jpg"), TriStateTreeView.CheckState.Checked);
+				form.FormClosing += FormDriver.ClosingHandler(form);
+				FormDriver.Answers.Enqueue(DialogResult.Cancel);
+				FormDriver.Click(form, "exitToolStripMenuItem_Click");
+				form.FormClosing -= FormDriver.ClosingHandler(form);
+				Assert.StartsWith("Save ", FormDriver.Messages[1]);
+				Assert.True(form.Visible);
+				FormDriver.Tree(form).SelectedNode = FormDriver.Node(form, "b.jpg");
+				Assert.Equal("1/250", ((CameraFile)FormDriver.Node(form, "b.jpg").Tag).imageInfo.Tv);
 			}
 		}
 	}
