@@ -1788,9 +1788,9 @@ namespace Configuration
 		}
 
 		/// <summary>
-		/// A Windows shutdown skips the save question. A Cancel answer keeps the window open. If
-		/// the thumbnail worker is still busy, closing is held off and requestTerminating tells its
-		/// completion handler to finish the close.
+		/// A Windows shutdown skips the save question. A Cancel answer keeps the window open and
+		/// drops a pending close. If the thumbnail worker is still busy, closing is held off and
+		/// requestTerminating tells its completion handler to finish the close.
 		/// </summary>
 		private void OnClosing( object sender, FormClosingEventArgs e )
 		{
@@ -1798,6 +1798,7 @@ namespace Configuration
 			if( dlgResult == DialogResult.Cancel )
 			{
 				e.Cancel = true; // don't close
+				requestTerminating = false;
 				return;
 			}
 

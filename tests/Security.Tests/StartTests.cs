@@ -49,12 +49,20 @@ namespace Security.Tests
 			using (MainForm form = FormDriver.Start())
 			{
 				FormDriver.Scan(form, folder);
-				FormDriver.Check(form, FormDriver.Node(form, "a.jpg"), TriStateTreeView.CheckState.Checked);
 				form.FormClosing += FormDriver.ClosingHandler(form);
+				// Exit waits for the thumbnail run, then asks.
+				System.Threading.ManualResetEvent gate = FormDriver.Hold(form, "backgroundWorkerGetFiles");
+				FormDriver.Tree(form).SetCheckState(FormDriver.Node(form, "a.jpg"), TriStateTreeView.CheckState.Checked);
+				Assert.True(FormDriver.Pump(() => FormDriver.Get<System.ComponentModel.BackgroundWorker>(form, "backgroundWorkerGetFiles").IsBusy));
 				FormDriver.Answers.Enqueue(DialogResult.Cancel);
 				FormDriver.Click(form, "exitToolStripMenuItem_Click");
-				form.FormClosing -= FormDriver.ClosingHandler(form);
+				gate.Set();
+				Assert.True(FormDriver.Pump(() => FormDriver.Messages.Count == 2));
 				Assert.StartsWith("Save ", FormDriver.Messages[1]);
+				// A later thumbnail run doesn't ask again.
+				FormDriver.Check(form, FormDriver.Node(form, "c.jpg"), TriStateTreeView.CheckState.Checked);
+				form.FormClosing -= FormDriver.ClosingHandler(form);
+				Assert.Equal(2, FormDriver.Messages.Count);
 				Assert.True(form.Visible);
 				FormDriver.Tree(form).SelectedNode = FormDriver.Node(form, "b.jpg");
 				Assert.Equal("1/250", ((CameraFile)FormDriver.Node(form, "b.jpg").Tag).imageInfo.Tv);
