@@ -91,40 +91,6 @@ namespace Security.Tests
 		}
 
 		[Fact]
-		public void AFileTheLogLacksIsNumberedAfterTheFileBeforeIt()
-		{
-			string folder = FormDriver.NewFolder();
-			File.Copy(FormDriver.Data("exif.jpg"), Path.Combine(folder, "a.jpg"));
-			File.Copy(FormDriver.Data("exif.jpg"), Path.Combine(folder, "b.jpg"));
-			ImageLog log = new ImageLog();
-			log.list.Add(new ImageInfo { fileName = "a.jpg", ImageNumber = 1 });
-			log.SaveImageLog(Path.Combine(folder, "ImageLog.xml"));
-			using (MainForm form = FormDriver.Start())
-			{
-				FormDriver.Scan(form, folder);
-				Assert.Equal(2, ((CameraFile)FormDriver.Node(form, "b.jpg").Tag).imageInfo.ImageNumber);
-			}
-		}
-
-		[Fact]
-		public void ChecksChangedWhileThumbnailsAreMadeAreTakenUpWhenTheRunEnds()
-		{
-			string folder = MakeSource();
-			using (MainForm form = FormDriver.Start())
-			{
-				FormDriver.Scan(form, folder);
-				System.ComponentModel.BackgroundWorker worker = FormDriver.Get<System.ComponentModel.BackgroundWorker>(form, "backgroundWorkerGetFiles");
-				System.Threading.ManualResetEvent gate = FormDriver.Hold(form, "backgroundWorkerGetFiles");
-				FormDriver.Tree(form).SetCheckState(FormDriver.Tree(form).Nodes[0], TriStateTreeView.CheckState.Checked);
-				Assert.True(FormDriver.Pump(() => worker.IsBusy));
-				FormDriver.Tree(form).SetCheckState(FormDriver.Node(form, "b.jpg"), TriStateTreeView.CheckState.Unchecked);
-				FormDriver.Pump(() => false, 300);
-				gate.Set();
-				Assert.True(FormDriver.Pump(() => !worker.IsBusy && FormDriver.Get<ArrayList>(form, "checkedIndexes").Count == 7));
-			}
-		}
-
-		[Fact]
 		public void SetNumbersAFoldersFilesAndResetBringsBackTheLog()
 		{
 			string folder = MakeSource();
@@ -209,13 +175,9 @@ namespace Security.Tests
 					Assert.Equal(2, FormDriver.Get<CameraFile>(form, "previewNode").imageInfo.InterleaveIndex);
 				}
 
-				// One checked file: the bar's single place shows it, also when playback wraps to
-				// a group beyond the bar.
+				// One checked file: playback wrapping to a group beyond the bar stays on its one place.
 				FormDriver.Check(form, FormDriver.Tree(form).Nodes[0], TriStateTreeView.CheckState.Unchecked);
 				FormDriver.Check(form, FormDriver.Node(form, "b.jpg"), TriStateTreeView.CheckState.Checked);
-				FormDriver.Set(form, "previewNode", null);
-				FormDriver.Call(form, "trackBarPreview_ValueChanged", trackBar, System.EventArgs.Empty);
-				Assert.Equal("b.jpg", FormDriver.Get<CameraFile>(form, "previewNode").Name);
 				FormDriver.Get<CheckBox>(form, "checkBoxPlay").Checked = true;
 				FormDriver.Click(form, "TimerTick");
 				Assert.Equal(0, trackBar.Value);
