@@ -2,7 +2,7 @@
  * edsdk_stub.c - a stand-in for the camera maker's native imaging SDK ("EDSDKDll2.7/EDSDK.dll").
  *
  * This is NOT the maker's SDK. It was written only from what the program's callers need
- * (CameraController.ReadCameraInfo and its wrappers in src/CameraInterop/mag-edsdk-util.cs and
+ * (CameraController.ReadCameraInfo and its wrappers in src/CameraInterop/CameraController.cs and
  * the declarations in src/CameraSdk/CameraApi.cs), on top of libexif and libjpeg. It reads JPEG
  * files only: exposure settings come from the file's EXIF block and the thumbnail is decoded
  * from the JPEG itself. Raw files would need the maker's SDK. The other SDK entry points the
