@@ -3,7 +3,7 @@
  * thumbnail. CameraController declares the native entry points, exposes each through a thin
  * virtual wrapper that returns the raw SDK error code, and builds typed property readers on top
  * of these. ReadCameraInfo chains them: it opens a file stream, creates an image reference, reads
- * several properties into FileInf.Reg, renders the thumbnail into a pinned buffer, and always
+ * several properties into FileInf.imageInfo, renders the thumbnail into a pinned buffer, and always
  * releases its handles at the end. The SDK is initialized in the constructor and must stay
  * initialized until ClearHandlerAndTerminate.
  */
@@ -210,7 +210,7 @@ namespace CameraInterop
 		/// Same allocate, fill, copy and free pattern as GetPropertyUInt, sized to ColorData. The
 		/// result is copied out whether or not the call succeeded.
 		/// </summary>
-		public virtual uint GetPropertyItemA(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.ColorData outValue)
+		public virtual uint GetPropertyColorData(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.ColorData outValue)
 		{
 			int iMemSize = Marshal.SizeOf(typeof(CameraApi.ColorData));
 			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
@@ -226,8 +226,8 @@ namespace CameraInterop
 		/// </summary>
 		public virtual uint GetPropertyString(IntPtr inRef, uint inPropertyID, int inParam, out string outValue)
 		{
-			IntPtr iPropertyData = Marshal.AllocHGlobal(256);
-			uint err = EdsGetPropertyData(inRef, inPropertyID, inParam, 256, iPropertyData);
+			IntPtr iPropertyData = Marshal.AllocHGlobal(CameraApi.MaxNameLength);
+			uint err = EdsGetPropertyData(inRef, inPropertyID, inParam, CameraApi.MaxNameLength, iPropertyData);
 			outValue = Marshal.PtrToStringAnsi(iPropertyData);
 			Marshal.FreeHGlobal(iPropertyData);
 			return err;
@@ -266,7 +266,7 @@ namespace CameraInterop
 		/// ReadCameraInfo uses this reader for its ratio-valued properties, dividing Index by
 		/// Value. As with the others, outValue is filled even on failure.
 		/// </summary>
-		public virtual uint GetPropertyItemB(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.PropertyValue outValue)
+		public virtual uint GetPropertyValue(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.PropertyValue outValue)
 		{
 			int iMemSize = Marshal.SizeOf(typeof(CameraApi.PropertyValue));
 			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
@@ -276,7 +276,7 @@ namespace CameraInterop
 			return err;
 		}
 
-		public virtual uint GetPropertyItemC(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Size2 outValue)
+		public virtual uint GetPropertySize2(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Size2 outValue)
 		{
 			int iMemSize = Marshal.SizeOf(typeof(CameraApi.Size2));
 			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
@@ -286,7 +286,7 @@ namespace CameraInterop
 			return err;
 		}
 
-		public virtual uint GetPropertyItemD(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Rect2 outValue)
+		public virtual uint GetPropertyRect2(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Rect2 outValue)
 		{
 			int iMemSize = Marshal.SizeOf(typeof(CameraApi.Rect2));
 			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
@@ -296,7 +296,7 @@ namespace CameraInterop
 			return err;
 		}
 
-		public virtual uint GetPropertyItemE(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Dimension outValue)
+		public virtual uint GetPropertyDimension(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Dimension outValue)
 		{
 			int iMemSize = Marshal.SizeOf(typeof(CameraApi.Dimension));
 			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
@@ -306,7 +306,7 @@ namespace CameraInterop
 			return err;
 		}
 
-		public virtual uint GetPropertyItemF(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Frame outValue)
+		public virtual uint GetPropertyFrame(IntPtr inRef, uint inPropertyID, int inParam, out CameraApi.Frame outValue)
 		{
 			int iMemSize = Marshal.SizeOf(typeof(CameraApi.Frame));
 			IntPtr iPropertyData = Marshal.AllocHGlobal(iMemSize);
@@ -490,7 +490,7 @@ namespace CameraInterop
 		{
 		}
 		/// <summary>
-		/// Fills FileInf.Reg and FileInf.BmThumb from the file named by FileInf.FullName. Each
+		/// Fills FileInf.imageInfo and FileInf.BmThumb from the file named by FileInf.FullName. Each
 		/// property is read on its own, so a failed read leaves only that field unchanged. Any
 		/// exception, including the ones thrown below, is swallowed by the empty catch, so the
 		/// caller sees only the fields set before the failure.
@@ -512,140 +512,140 @@ namespace CameraInterop
 					err = this.CreateImageReference(sStream, out sImage);
 					if (err == 0)
 					{
-						CameraApi.PropertyValue sRatio2;
+						CameraApi.PropertyValue sRatio;
 						// The Tv text is kept as the raw ratio, and the numeric value is the
 						// quotient. For example, Index 1 and Value 250 give "1/250" and 0.004. A
 						// zero denominator leaves TvValue unchanged.
-						err = this.GetPropertyItemB(sImage, 1030, 0, out sRatio2);
+						err = this.GetPropertyValue(sImage, CameraApi.PropID_Tv, 0, out sRatio);
 						if (err == 0)
 						{
-							FileInf.Reg.Tv = string.Format("{0}/{1}", sRatio2.Index, sRatio2.Value);
-							if (sRatio2.Value != 0)
+							FileInf.imageInfo.Tv = string.Format("{0}/{1}", sRatio.Index, sRatio.Value);
+							if (sRatio.Value != 0)
 							{
-								FileInf.Reg.TvValue = (double)sRatio2.Index / (double)sRatio2.Value;
+								FileInf.imageInfo.TvValue = (double)sRatio.Index / (double)sRatio.Value;
 							}
 						}
-						// The property is reused into sRatio2. Only AvValue is guarded against a
+						// The property is reused into sRatio. Only AvValue is guarded against a
 						// zero Value; Av is then always rebuilt from AvValue. So with Value 0, Av
 						// shows whatever AvValue already held. Index 56 and Value 10 would give
 						// 5.6.
-						err = this.GetPropertyItemB(sImage, 1029, 0, out sRatio2);
+						err = this.GetPropertyValue(sImage, CameraApi.PropID_Av, 0, out sRatio);
 						if (err == 0)
 						{
-							if (sRatio2.Value != 0)
+							if (sRatio.Value != 0)
 							{
-								FileInf.Reg.AvValue = (double)sRatio2.Index / (double)sRatio2.Value;
+								FileInf.imageInfo.AvValue = (double)sRatio.Index / (double)sRatio.Value;
 							}
-							FileInf.Reg.Av = FileInf.Reg.AvValue.ToString();
+							FileInf.imageInfo.Av = FileInf.imageInfo.AvValue.ToString();
 						}
 						uint sNum;
 						// The ISO is stored both as a number and as text, for example 400 and
 						// "400".
-						err = this.GetPropertyUInt(sImage, 1026, 0, out sNum);
+						err = this.GetPropertyUInt(sImage, CameraApi.PropID_ISOSpeed, 0, out sNum);
 						if (err == 0)
 						{
-							FileInf.Reg.ISOValue = sNum;
-							FileInf.Reg.ISO = sNum.ToString();
+							FileInf.imageInfo.ISOValue = sNum;
+							FileInf.imageInfo.ISO = sNum.ToString();
 						}
 						// Stores both the quotient and the raw ratio text. For example, Index 2
 						// and Value 3 give about 0.667 and "2/3".
-						err = this.GetPropertyItemB(sImage, 1031, 0, out sRatio2);
+						err = this.GetPropertyValue(sImage, CameraApi.PropID_ExposureCompensation, 0, out sRatio);
 						if (err == 0)
 						{
-							if (sRatio2.Value != 0)
+							if (sRatio.Value != 0)
 							{
-								FileInf.Reg.ExpCompValue = (double)sRatio2.Index / (double)sRatio2.Value;
+								FileInf.imageInfo.ExpCompValue = (double)sRatio.Index / (double)sRatio.Value;
 							}
-							FileInf.Reg.ExpComp = string.Format("{0}/{1}", sRatio2.Index, sRatio2.Value);
+							FileInf.imageInfo.ExpComp = string.Format("{0}/{1}", sRatio.Index, sRatio.Value);
 						}
 						// Maps the white-balance code to a label. Codes with no case, such as 7,
 						// 13, 14 and 17, fall to "WB NA", as does a failed read.
-						err = this.GetPropertyUInt(sImage, 262, 0, out sNum);
+						err = this.GetPropertyUInt(sImage, CameraApi.PropID_WhiteBalance, 0, out sNum);
 						if (err == 0)
 						{
 							switch (sNum)
 							{
 								case 0:
-									FileInf.Reg.WB = "Auto";
+									FileInf.imageInfo.WB = "Auto";
 									break;
 								case 1:
-									FileInf.Reg.WB = "Daylight";
+									FileInf.imageInfo.WB = "Daylight";
 									break;
 								case 2:
-									FileInf.Reg.WB = "Cloudy";
+									FileInf.imageInfo.WB = "Cloudy";
 									break;
 								case 3:
-									FileInf.Reg.WB = "Tungsten";
+									FileInf.imageInfo.WB = "Tungsten";
 									break;
 								case 4:
-									FileInf.Reg.WB = "Fluorescent";
+									FileInf.imageInfo.WB = "Fluorescent";
 									break;
 								case 5:
-									FileInf.Reg.WB = "Flash";
+									FileInf.imageInfo.WB = "Flash";
 									break;
 								case 6:
-									FileInf.Reg.WB = "Manual";
+									FileInf.imageInfo.WB = "Manual";
 									break;
 								case 8:
-									FileInf.Reg.WB = "Shade";
+									FileInf.imageInfo.WB = "Shade";
 									break;
 								case 9:
-									// Code 9 is the only case that reads a second property (263).
-									// It stores that number as text instead of a label and
-									// overwrites err and sNum.
-									err = this.GetPropertyUInt(sImage, 263, 0, out sNum);
-									FileInf.Reg.WB = sNum.ToString();
+									// Code 9 is the only case that reads a second property, the
+									// colour temperature. It stores that number as text instead of
+									// a label and overwrites err and sNum.
+									err = this.GetPropertyUInt(sImage, CameraApi.PropID_ColorTemperature, 0, out sNum);
+									FileInf.imageInfo.WB = sNum.ToString();
 									break;
 								case 10:
-									FileInf.Reg.WB = "Custom_PC1";
+									FileInf.imageInfo.WB = "Custom_PC1";
 									break;
 								case 11:
-									FileInf.Reg.WB = "Custom_PC2";
+									FileInf.imageInfo.WB = "Custom_PC2";
 									break;
 								case 12:
-									FileInf.Reg.WB = "Custom_PC3";
+									FileInf.imageInfo.WB = "Custom_PC3";
 									break;
 								case 15:
-									FileInf.Reg.WB = "Manual_2";
+									FileInf.imageInfo.WB = "Manual_2";
 									break;
 								case 16:
-									FileInf.Reg.WB = "Manual_3";
+									FileInf.imageInfo.WB = "Manual_3";
 									break;
 								case 18:
-									FileInf.Reg.WB = "Manual_4";
+									FileInf.imageInfo.WB = "Manual_4";
 									break;
 								case 19:
-									FileInf.Reg.WB = "Manual_5";
+									FileInf.imageInfo.WB = "Manual_5";
 									break;
 								case 20:
-									FileInf.Reg.WB = "Custom_PC4";
+									FileInf.imageInfo.WB = "Custom_PC4";
 									break;
 								case 21:
-									FileInf.Reg.WB = "Custom_PC5";
+									FileInf.imageInfo.WB = "Custom_PC5";
 									break;
 								default:
-									FileInf.Reg.WB = "WB NA";
+									FileInf.imageInfo.WB = "WB NA";
 									break;
 
 							}
 						}
 						else
 						{
-							FileInf.Reg.WB = "WB NA";
+							FileInf.imageInfo.WB = "WB NA";
 						}
 						CameraApi.ImageType sImageSource = CameraApi.ImageType.Thumbnail;
 						CameraApi.ShutterInfo sImageInfo;
 						// The thumbnail's bounds drive both the target dimensions and the buffer
 						// size. The result of this call is not checked before sImageInfo is used.
 						err = this.ReadImageInfo(sImage, CameraApi.ImageType.Thumbnail, out sImageInfo);
-						CameraApi.Dimension sRect;
+						CameraApi.Dimension sThumbSize;
 						// Columns comes from Bounds.Bottom and Rows from Bounds.Right. Later, Rows
 						// is used as the bitmap width and Columns as its height.
-						sRect.Columns = sImageInfo.Bounds.Bottom;
-						sRect.Rows = sImageInfo.Bounds.Right;
+						sThumbSize.Columns = sImageInfo.Bounds.Bottom;
+						sThumbSize.Rows = sImageInfo.Bounds.Right;
 						// The buffer size is the product of OffsetX and both dimensions. For
 						// example, 3 × 120 × 160 gives 57,600 bytes.
-						UInt32 sSize = (UInt32)(sImageInfo.OffsetX * sRect.Columns * sRect.Rows);
+						UInt32 sSize = (UInt32)(sImageInfo.OffsetX * sThumbSize.Columns * sThumbSize.Rows);
 						Byte[] sBuffer = null;
 						try
 						{
@@ -670,14 +670,7 @@ namespace CameraInterop
 						}
 						// The buffer and the bitmap hold 8 bits a component, so the thumbnail is
 						// requested as 8-bit RGB also when OffsetY says 16.
-						if (sImageInfo.OffsetY == 16)
-						{
-							err = this.GetImageData(sImage, sImageSource, CameraApi.FileFormat.RGB, sImageInfo.Bounds, sRect, sPointer);
-						}
-						else
-						{
-							err = this.GetImageData(sImage, sImageSource, CameraApi.FileFormat.RGB, sImageInfo.Bounds, sRect, sPointer);
-						}
+						err = this.GetImageData(sImage, sImageSource, CameraApi.FileFormat.RGB, sImageInfo.Bounds, sThumbSize, sPointer);
 						// Swaps the first and third byte of every 3-byte group. GDI+ stores
 						// Format24bppRgb pixels in blue, green, red order, so the SDK's red,
 						// green, blue bytes must be reversed.
@@ -696,15 +689,15 @@ namespace CameraInterop
 						}
 						// The SDK writes the rows packed, with no padding: width 161 gives rows of
 						// 483 bytes. Each is copied into the bitmap's own padded row.
-						int sStride = sRect.Rows * 3;
+						int sStride = sThumbSize.Rows * 3;
 						// The rows are copied into a bitmap that owns its pixel memory, so BmThumb
 						// stays valid after the buffer is unpinned and the stream is released (a
 						// bitmap over the pinned memory copies as blank under Mono's libgdiplus).
-						System.Drawing.Bitmap sBitmap = new System.Drawing.Bitmap(sRect.Rows, sRect.Columns, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-						System.Drawing.Imaging.BitmapData sData = sBitmap.LockBits(new System.Drawing.Rectangle(0, 0, sRect.Rows, sRect.Columns), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-						for (int y = 0; y < sRect.Columns; y++)
+						System.Drawing.Bitmap sBitmap = new System.Drawing.Bitmap(sThumbSize.Rows, sThumbSize.Columns, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+						System.Drawing.Imaging.BitmapData sData = sBitmap.LockBits(new System.Drawing.Rectangle(0, 0, sThumbSize.Rows, sThumbSize.Columns), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+						for (int y = 0; y < sThumbSize.Columns; y++)
 						{
-							Marshal.Copy(sBuffer, y * sStride, sData.Scan0 + y * sData.Stride, sRect.Rows * 3);
+							Marshal.Copy(sBuffer, y * sStride, sData.Scan0 + y * sData.Stride, sThumbSize.Rows * 3);
 						}
 						sBitmap.UnlockBits(sData);
 						FileInf.BmThumb = sBitmap;

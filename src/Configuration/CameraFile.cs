@@ -67,15 +67,6 @@ namespace Configuration
 		}
 
 		/// <summary>
-		/// The record CameraController.ReadCameraInfo fills: the file's own ImageInfo, so the
-		/// settings it reads reach the preview line and the log.
-		/// </summary>
-		public ImageInfo Reg
-		{
-			get { return imageInfo; }
-		}
-
-		/// <summary>
 		/// Does nothing for a folder. For a file, reads its exposure data and the SDK's thumbnail;
 		/// a non-raw file takes its size, and its thumbnail when the SDK gave none, from
 		/// System.Drawing. The thumbnail's mean brightness and level peaks then go into imageInfo.
