@@ -519,10 +519,10 @@ namespace CameraInterop
 						err = this.GetPropertyValue(sImage, CameraApi.PropID_Tv, 0, out sRatio);
 						if (err == 0)
 						{
-							FileInf.imageInfo.Tv = string.Format("{0}/{1}", sRatio.Index, sRatio.Value);
-							if (sRatio.Value != 0)
+							FileInf.imageInfo.Tv = string.Format("{0}/{1}", sRatio.Numerator, sRatio.Denominator);
+							if (sRatio.Denominator != 0)
 							{
-								FileInf.imageInfo.TvValue = (double)sRatio.Index / (double)sRatio.Value;
+								FileInf.imageInfo.TvValue = (double)sRatio.Numerator / (double)sRatio.Denominator;
 							}
 						}
 						// The property is reused into sRatio. Only AvValue is guarded against a
@@ -532,9 +532,9 @@ namespace CameraInterop
 						err = this.GetPropertyValue(sImage, CameraApi.PropID_Av, 0, out sRatio);
 						if (err == 0)
 						{
-							if (sRatio.Value != 0)
+							if (sRatio.Denominator != 0)
 							{
-								FileInf.imageInfo.AvValue = (double)sRatio.Index / (double)sRatio.Value;
+								FileInf.imageInfo.AvValue = (double)sRatio.Numerator / (double)sRatio.Denominator;
 							}
 							FileInf.imageInfo.Av = FileInf.imageInfo.AvValue.ToString();
 						}
@@ -552,11 +552,11 @@ namespace CameraInterop
 						err = this.GetPropertyValue(sImage, CameraApi.PropID_ExposureCompensation, 0, out sRatio);
 						if (err == 0)
 						{
-							if (sRatio.Value != 0)
+							if (sRatio.Denominator != 0)
 							{
-								FileInf.imageInfo.ExpCompValue = (double)sRatio.Index / (double)sRatio.Value;
+								FileInf.imageInfo.ExpCompValue = (double)sRatio.Numerator / (double)sRatio.Denominator;
 							}
-							FileInf.imageInfo.ExpComp = string.Format("{0}/{1}", sRatio.Index, sRatio.Value);
+							FileInf.imageInfo.ExpComp = string.Format("{0}/{1}", sRatio.Numerator, sRatio.Denominator);
 						}
 						// Maps the white-balance code to a label. Codes with no case, such as 7,
 						// 13, 14 and 17, fall to "WB NA", as does a failed read.
@@ -639,13 +639,13 @@ namespace CameraInterop
 						// size. The result of this call is not checked before sImageInfo is used.
 						err = this.ReadImageInfo(sImage, CameraApi.ImageType.Thumbnail, out sImageInfo);
 						CameraApi.Dimension sThumbSize;
-						// Columns comes from Bounds.Bottom and Rows from Bounds.Right. Later, Rows
-						// is used as the bitmap width and Columns as its height.
-						sThumbSize.Columns = sImageInfo.Bounds.Bottom;
-						sThumbSize.Rows = sImageInfo.Bounds.Right;
-						// The buffer size is the product of OffsetX and both dimensions. For
+						// Height comes from Bounds.Bottom and Width from Bounds.Right; they are the
+						// bitmap's width and height.
+						sThumbSize.Height = sImageInfo.Bounds.Bottom;
+						sThumbSize.Width = sImageInfo.Bounds.Right;
+						// The buffer size is the product of ComponentCount and both dimensions. For
 						// example, 3 × 120 × 160 gives 57,600 bytes.
-						UInt32 sSize = (UInt32)(sImageInfo.OffsetX * sThumbSize.Columns * sThumbSize.Rows);
+						UInt32 sSize = (UInt32)(sImageInfo.ComponentCount * sThumbSize.Height * sThumbSize.Width);
 						Byte[] sBuffer = null;
 						try
 						{
@@ -669,7 +669,7 @@ namespace CameraInterop
 							throw new Exception(string.Format("EdsCreateMemoryStreamFromPointer", CameraApi.GetErrorName(err)));
 						}
 						// The buffer and the bitmap hold 8 bits a component, so the thumbnail is
-						// requested as 8-bit RGB also when OffsetY says 16.
+						// requested as 8-bit RGB also when ComponentDepth says 16.
 						err = this.GetImageData(sImage, sImageSource, CameraApi.FileFormat.RGB, sImageInfo.Bounds, sThumbSize, sPointer);
 						// Swaps the first and third byte of every 3-byte group. GDI+ stores
 						// Format24bppRgb pixels in blue, green, red order, so the SDK's red,
@@ -689,15 +689,15 @@ namespace CameraInterop
 						}
 						// The SDK writes the rows packed, with no padding: width 161 gives rows of
 						// 483 bytes. Each is copied into the bitmap's own padded row.
-						int sStride = sThumbSize.Rows * 3;
+						int sStride = sThumbSize.Width * 3;
 						// The rows are copied into a bitmap that owns its pixel memory, so BmThumb
 						// stays valid after the buffer is unpinned and the stream is released (a
 						// bitmap over the pinned memory copies as blank under Mono's libgdiplus).
-						System.Drawing.Bitmap sBitmap = new System.Drawing.Bitmap(sThumbSize.Rows, sThumbSize.Columns, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-						System.Drawing.Imaging.BitmapData sData = sBitmap.LockBits(new System.Drawing.Rectangle(0, 0, sThumbSize.Rows, sThumbSize.Columns), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-						for (int y = 0; y < sThumbSize.Columns; y++)
+						System.Drawing.Bitmap sBitmap = new System.Drawing.Bitmap(sThumbSize.Width, sThumbSize.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+						System.Drawing.Imaging.BitmapData sData = sBitmap.LockBits(new System.Drawing.Rectangle(0, 0, sThumbSize.Width, sThumbSize.Height), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+						for (int y = 0; y < sThumbSize.Height; y++)
 						{
-							Marshal.Copy(sBuffer, y * sStride, sData.Scan0 + y * sData.Stride, sThumbSize.Rows * 3);
+							Marshal.Copy(sBuffer, y * sStride, sData.Scan0 + y * sData.Stride, sThumbSize.Width * 3);
 						}
 						sBitmap.UnlockBits(sData);
 						FileInf.BmThumb = sBitmap;

@@ -1540,16 +1540,16 @@ namespace CameraSdk
 		#endregion
 
 		/// <summary>
-		/// Indexed property value
+		/// Rational property value
 		/// </summary>
 		public struct PropertyValue
 		{
 			/// <summary>
-			/// Two 4-byte fields make 8 bytes; Index is signed while Value is unsigned, so a
-			/// negative index survives but a value above int.MaxValue needs the uint.
+			/// Two 4-byte fields make 8 bytes; Numerator is signed while Denominator is unsigned, so
+			/// a negative numerator survives but a denominator above int.MaxValue needs the uint.
 			/// </summary>
-			public int Index;
-			public uint Value;
+			public int Numerator;
+			public uint Denominator;
 		};
 
 		#region Property ID
@@ -1781,16 +1781,16 @@ namespace CameraSdk
 		};
 
 		/// <summary>
-		/// The fields are laid out in declaration order: Width, Height, OffsetX and OffsetY at
-		/// offsets 0 to 12, Bounds from 16 to 31, then Flags at 32 and Count at 36, for 40 bytes in
+		/// The fields are laid out in declaration order: Width, Height, ComponentCount and
+		/// ComponentDepth at offsets 0 to 12, Bounds from 16 to 31, then Flags at 32 and Count at 36, for 40 bytes in
 		/// all.
 		/// </summary>
 		public struct ShutterInfo
 		{
 			public uint Width;
 			public uint Height;
-			public uint OffsetX;
-			public uint OffsetY;
+			public uint ComponentCount;
+			public uint ComponentDepth;
 			public Rect2 Bounds;
 			public uint Flags;
 			public uint Count;
@@ -1842,10 +1842,10 @@ namespace CameraSdk
 		/// </summary>
 		public struct ExposureFrame
 		{
-			public uint Width;
-			public uint Height;
-			public uint Position;
-			public uint Size;
+			public uint Intensity;
+			public uint Red;
+			public uint Green;
+			public uint Blue;
 		};
 
 		#region Exposure program
@@ -2647,8 +2647,8 @@ namespace CameraSdk
 
 		public struct Dimension
 		{
-			public int Rows;
-			public int Columns;
+			public int Width;
+			public int Height;
 		};
 
 		/// <summary>

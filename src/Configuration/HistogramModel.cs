@@ -101,26 +101,24 @@ namespace Configuration
 			for (int i = 0 ; i < 256 ; i++) 
 			{
 				CameraSdk.CameraApi.ExposureFrame bin = frame.Frames[i];
-				// Bin fields map by position: Width to intensity, Height to red, Position to green
-				// and Size to blue.
-				intensityCounts[i] = bin.Width;
-				redCounts[i] = bin.Height;
-				greenCounts[i] = bin.Position;
-				blueCounts[i] = bin.Size;
-				if (bin.Width > maxIntensityCount) maxIntensityCount = bin.Width;
-				if (bin.Height > maxColorCount) maxColorCount = bin.Height;
-				if (bin.Position > maxColorCount) maxColorCount = bin.Position;
-				if (bin.Size > maxColorCount) maxColorCount = bin.Size;
+				intensityCounts[i] = bin.Intensity;
+				redCounts[i] = bin.Red;
+				greenCounts[i] = bin.Green;
+				blueCounts[i] = bin.Blue;
+				if (bin.Intensity > maxIntensityCount) maxIntensityCount = bin.Intensity;
+				if (bin.Red > maxColorCount) maxColorCount = bin.Red;
+				if (bin.Green > maxColorCount) maxColorCount = bin.Green;
+				if (bin.Blue > maxColorCount) maxColorCount = bin.Blue;
 
-				iTotal  += bin.Width*(ulong)i;
-				iCounts += bin.Width;
+				iTotal  += bin.Intensity*(ulong)i;
+				iCounts += bin.Intensity;
 
 				// The loop runs upward, so each maximum ends as the highest level with a non-zero
 				// count.
-				if (bin.Height > 0) maxRed = i;
-				if (bin.Position > 0) maxGreen = i;
-				if (bin.Size  > 0) maxBlue = i;
-				if (bin.Height+bin.Position+bin.Size > 0) maxLevel = i;
+				if (bin.Red > 0) maxRed = i;
+				if (bin.Green > 0) maxGreen = i;
+				if (bin.Blue  > 0) maxBlue = i;
+				if (bin.Red+bin.Green+bin.Blue > 0) maxLevel = i;
 			}
 			// Weighted mean level: bins 10 and 20 with two counts each give (20 + 40) / 4 = 15.
 			// With no intensity counts the mean is 0, as for a bitmap.

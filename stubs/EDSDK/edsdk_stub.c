@@ -48,9 +48,9 @@ typedef struct { uint32_t tag; void *buf; uint32_t size; } MemStream;
 typedef struct { uint32_t tag; char *path; ExifData *exif; unsigned width, height; } Image;
 
 typedef struct { int32_t Left, Top, Right, Bottom; } Rect2;
-typedef struct { int32_t Rows, Columns; } Dimension;      /* caller: Rows = width, Columns = height */
-typedef struct { int32_t Index; uint32_t Value; } PropertyValue;
-typedef struct { uint32_t Width, Height, OffsetX, OffsetY; Rect2 Bounds; uint32_t Flags, Count; } ShutterInfo;
+typedef struct { int32_t Width, Height; } Dimension;
+typedef struct { int32_t Numerator; uint32_t Denominator; } PropertyValue;
+typedef struct { uint32_t Width, Height, ComponentCount, ComponentDepth; Rect2 Bounds; uint32_t Flags, Count; } ShutterInfo;
 
 static void *checked(void *ref, uint32_t tag)
 {
@@ -205,7 +205,7 @@ static ExifEntry *exif_find(Image *img, ExifTag tag, ExifFormat format)
     return e;
 }
 
-/* Writes num/den reduced by their gcd, with the sign on Index and Value positive. */
+/* Writes num/den reduced by their gcd, the sign on the numerator and the denominator positive. */
 static uint32_t put_ratio(long long num, long long den, int size, void *out)
 {
     PropertyValue pv;
@@ -216,8 +216,8 @@ static uint32_t put_ratio(long long num, long long den, int size, void *out)
     num /= a; den /= a;
     if (num > INT32_MAX || num < INT32_MIN || den > UINT32_MAX) return EDS_ERR_PROPERTIES_UNAVAILABLE;
     if (size < (int)sizeof pv) return EDS_ERR_INVALID_LENGTH;
-    pv.Index = (int32_t)num;
-    pv.Value = (uint32_t)den;
+    pv.Numerator = (int32_t)num;
+    pv.Denominator = (uint32_t)den;
     memcpy(out, &pv, sizeof pv);
     return EDS_ERR_OK;
 }
@@ -299,8 +299,8 @@ EXPORT uint32_t EdsGetImageInfo(void *image, uint32_t source, ShutterInfo *out)
     memset(out, 0, sizeof *out);
     out->Width = w;
     out->Height = h;
-    out->OffsetX = 3;                                    /* components per pixel */
-    out->OffsetY = 8;                                    /* bits per component */
+    out->ComponentCount = 3;
+    out->ComponentDepth = 8;
     out->Bounds.Right = (int32_t)w;
     out->Bounds.Bottom = (int32_t)h;
     return EDS_ERR_OK;
@@ -329,8 +329,8 @@ EXPORT uint32_t EdsGetPointer(void *stream, void **outPointer)
     return EDS_ERR_OK;
 }
 
-/* Writes dstSize.Rows x dstSize.Columns (width x height) RGB pixels scaled from the whole
- * picture into the memory stream; srcRect is not used (the whole picture is always taken). */
+/* Writes dstSize.Width x dstSize.Height RGB pixels scaled from the whole picture into the
+ * memory stream; srcRect is not used (the whole picture is always taken). */
 EXPORT uint32_t EdsGetImage(void *image, uint32_t source, uint32_t fileFormat, Rect2 srcRect,
                             Dimension dstSize, void *outStream)
 {
@@ -341,7 +341,7 @@ EXPORT uint32_t EdsGetImage(void *image, uint32_t source, uint32_t fileFormat, R
     if (img == NULL || m == NULL) return EDS_ERR_INVALID_HANDLE;
     if (source > 1) return EDS_ERR_NOT_SUPPORTED;
     if (fileFormat != 9) return EDS_ERR_NOT_SUPPORTED;   /* FileFormat.RGB, 8 bits per component */
-    if (dstSize.Rows <= 0 || dstSize.Columns <= 0) return EDS_ERR_INVALID_PARAMETER;
-    if (3ULL * (unsigned)dstSize.Rows * (unsigned)dstSize.Columns > m->size) return EDS_ERR_INVALID_LENGTH;
-    return read_jpeg(img->path, &w, &h, m->buf, (unsigned)dstSize.Rows, (unsigned)dstSize.Columns);
+    if (dstSize.Width <= 0 || dstSize.Height <= 0) return EDS_ERR_INVALID_PARAMETER;
+    if (3ULL * (unsigned)dstSize.Width * (unsigned)dstSize.Height > m->size) return EDS_ERR_INVALID_LENGTH;
+    return read_jpeg(img->path, &w, &h, m->buf, (unsigned)dstSize.Width, (unsigned)dstSize.Height);
 }
