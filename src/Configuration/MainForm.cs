@@ -741,7 +741,7 @@ namespace Configuration
 			this.panelImageBackground.Name = "panelImageBackground";
 			this.panelImageBackground.Size = new System.Drawing.Size(402, 326);
 			this.panelImageBackground.TabIndex = 1;
-			this.panelImageBackground.Layout += new System.Windows.Forms.LayoutEventHandler(this.OnLayoutGB1);
+			this.panelImageBackground.Layout += new System.Windows.Forms.LayoutEventHandler(this.OnLayoutImageBackground);
 			// 
 			// labelPreviewSettings
 			// 
@@ -1294,7 +1294,7 @@ namespace Configuration
 			// start clean.
 			theProject.changed = false;
 
-			( this.checkBoxPlay ).Checked = playImages;
+			this.checkBoxPlay.Checked = playImages;
 			// Only the free license is offered in the Help menu, under a new caption.
 			this.productLicenseToolStripMenuItem.Visible = false;
 			this.trialLicenseToolStripMenuItem.Text = "Free license";
@@ -1552,20 +1552,20 @@ namespace Configuration
 		/// </summary>
 		private void EditOptions( )
 		{
-			OptionsDialog dlg2 = new OptionsDialog( );
+			OptionsDialog optionsDialog = new OptionsDialog( );
 
 			MainOptionsControl optionsUserControlPanel = new MainOptionsControl( );
 			optionsUserControlPanel.Options = (MainOptions)opts.mainOpts.Clone( );
 
-			dlg2.AddPanel( "Main", optionsUserControlPanel.Panel );
+			optionsDialog.AddPanel( "Main", optionsUserControlPanel.Panel );
 			DebugOptionsControl debugOptionsControl = new DebugOptionsControl( );
 			debugOptionsControl.Options = opts.debugOpts;
 			if( opts.debugOpts.showDebugPanel.Value )
 			{
-				dlg2.AddPanel( "Debug", debugOptionsControl.Panel );
+				optionsDialog.AddPanel( "Debug", debugOptionsControl.Panel );
 			}
 
-			DialogResult dlgResult = dlg2.ShowDialog( );
+			DialogResult dlgResult = optionsDialog.ShowDialog( );
 			if( dlgResult == DialogResult.OK )
 			{
 				opts.mainOpts = optionsUserControlPanel.Options;
@@ -1889,15 +1889,15 @@ namespace Configuration
 		/// </summary>
 		private void projectSettingsToolStripMenuItem_Click( object sender, EventArgs e )
 		{
-			OptionsDialog dlg2 = new OptionsDialog( );
-			SetupPanel spm2 = new SetupPanel( );
-			dlg2.AddPanel( "Setup", spm2.Panel );
-			spm2.Setup = (Setup)theProject.Setup.Clone( );
+			OptionsDialog optionsDialog = new OptionsDialog( );
+			SetupPanel setupPanel = new SetupPanel( );
+			optionsDialog.AddPanel( "Setup", setupPanel.Panel );
+			setupPanel.Setup = (Setup)theProject.Setup.Clone( );
 
-			DialogResult dlgResult = dlg2.ShowDialog( );
+			DialogResult dlgResult = optionsDialog.ShowDialog( );
 			if( dlgResult == DialogResult.OK )
 			{
-				theProject.Setup = spm2.Setup;
+				theProject.Setup = setupPanel.Setup;
 				theProject.changed = true;
 				this.UpdateDisplay( );
 			}
@@ -2044,7 +2044,7 @@ namespace Configuration
 		/// the width and its top offset plus 8 off the height, so a 402x326 background with the
 		/// panel at Y 29 gives 392x289.
 		/// </summary>
-		private void OnLayoutGB1(object sender, System.Windows.Forms.LayoutEventArgs e)
+		private void OnLayoutImageBackground(object sender, System.Windows.Forms.LayoutEventArgs e)
 		{
 			if( imageDisplayArea != null )
 			{
@@ -2095,8 +2095,7 @@ namespace Configuration
 				delayDoEvents -= fTimer.Interval;
 				if( delayDoEvents <= 0 )
 				{
-					TriStateTreeView treeView = triStateTreeViewInput;
-					nodesChecked = treeView.GetCheckedNodes( );
+					nodesChecked = triStateTreeViewInput.GetCheckedNodes( );
 
 					checkedFileCount = 0;
 					checkedFolderCount = 0;
@@ -2578,11 +2577,7 @@ namespace Configuration
 		/// </summary>
 		private bool FolderIsOutsideSourcePath( string testFolderName )
 		{
-			bool rc = false;
-
-			rc = !RootPathContainsPath( theProject.Setup.SourceFolder, testFolderName );
-
-			return rc;
+			return !RootPathContainsPath( theProject.Setup.SourceFolder, testFolderName );
 		}
 
 		/// <summary>
@@ -2623,7 +2618,7 @@ namespace Configuration
 		/// Only a selected file can be deleted, and only after a Yes; the deletion can't be undone
 		/// and is followed by a full rescan.
 		/// </summary>
-		private void labelDeleteSelection()
+		private void DeleteSelection()
 		{
 			if( selectedNode.IsFolder == false )
 			{
@@ -2699,10 +2694,9 @@ namespace Configuration
 							}
 							if( isInFolder )
 							{
-								TreeNode treeNode = ( TreeNode )node.treeNode;
 								if( count == 1 )
 								{
-									triStateTreeViewInput.SetCheckState( treeNode, check ? TriStateTreeView.CheckState.Checked : TriStateTreeView.CheckState.Unchecked );
+									triStateTreeViewInput.SetCheckState( node.treeNode, check ? TriStateTreeView.CheckState.Checked : TriStateTreeView.CheckState.Unchecked );
 								}
 								count++;
 								if( count > interval )
@@ -2725,10 +2719,9 @@ namespace Configuration
 						inRange = ( inRange || node == startNode ) && node.parent == startNode.parent;
 						if( inRange )
 						{
-							TreeNode treeNode = ( TreeNode )node.treeNode;
 							if( count == 1 )
 							{
-								triStateTreeViewInput.SetCheckState( treeNode, check ? TriStateTreeView.CheckState.Checked : TriStateTreeView.CheckState.Unchecked );
+								triStateTreeViewInput.SetCheckState( node.treeNode, check ? TriStateTreeView.CheckState.Checked : TriStateTreeView.CheckState.Unchecked );
 							}
 							count++;
 							if( count > interval )
@@ -2986,9 +2979,10 @@ namespace Configuration
 
 			int totalItems = nodesChecked.Count;
 
-			// One log per interleave group; the interleave spinner allows at most 32 groups.
-			ImageLog[] imageLogs = new ImageLog[ 32 ]; // Enough for every possible folder
-			for( int i = 0 ; i < 32 ; i++ )
+			// One log per interleave group; the interleave spinner allows at most
+			// MAX_DEINTERLEAVE_COUNT groups.
+			ImageLog[] imageLogs = new ImageLog[ Setup.MAX_DEINTERLEAVE_COUNT ]; // Enough for every possible folder
+			for( int i = 0 ; i < Setup.MAX_DEINTERLEAVE_COUNT ; i++ )
 			{
 				imageLogs[ i ] = new ImageLog( );
 			}
@@ -3012,10 +3006,9 @@ namespace Configuration
 			string prefixStr = theProject.Setup.FilePrefix;
 			int filenameDigits = theProject.Setup.NumberDigits;
 	
-			string formatEntryNumber = null;
 			// Prefix plus a zero-padded number: prefix "IMG_", 4 digits and number 7 give
 			// "IMG_0007", and the file extension is appended later.
-			formatEntryNumber = prefixStr + "{0:d" + filenameDigits + "}";
+			string formatEntryNumber = prefixStr + "{0:d" + filenameDigits + "}";
 
 			ArrayList deinterleaveFolderNames = theProject.Setup.DeinterleaveFolderNames;
 
@@ -3140,7 +3133,7 @@ namespace Configuration
 			{
 				// Runs even after an error or cancel, so every non-empty log is written, in its
 				// group's folder or in the output root.
-				for( int i = 0 ; i < 32 ; i++ )
+				for( int i = 0 ; i < Setup.MAX_DEINTERLEAVE_COUNT ; i++ )
 				{
 					ImageLog log = imageLogs[ i ];
 					if( log.list.Count > 0 )
@@ -3191,8 +3184,7 @@ namespace Configuration
 				return;
 			}
 
-			bool cancelled = e.Cancelled;
-			if( cancelled == true )
+			if( e.Cancelled )
 			{
 				MessageBox.Show( this, resequenceError, "Resequence error" );
 			}
@@ -3223,7 +3215,7 @@ namespace Configuration
 				this.DisplayChangedImageFrame( tb.Maximum > 0 ? (double)tb.Value / (double)tb.Maximum : 0d );
 				if( playImages == false && previewNode != null )
 				{
-					TreeNode prevTreeNode = ( TreeNode )previewNode.treeNode;
+					TreeNode prevTreeNode = previewNode.treeNode;
 					triStateTreeViewInput.Focus( );
 					triStateTreeViewInput.SelectedNode = prevTreeNode;
 				}
@@ -3232,7 +3224,7 @@ namespace Configuration
 
 		private void buttonDelete_Click( object sender, EventArgs e )
 		{
-			labelDeleteSelection();
+			DeleteSelection();
 		}
 
 		private void numericUpDownPreviewInterleaveIndex_ValueChanged(object sender, EventArgs e)
