@@ -77,10 +77,9 @@ namespace Configuration
 		public double maxLevel, maxRed, maxGreen, maxBlue; // Maximum level and R, G, B values in image
         public Object Clone()
 		{
-            HistogramModel clone = new HistogramModel();
             // MemberwiseClone is shallow, so the clone gets copies of the four count arrays of its
             // own.
-            clone = (HistogramModel)MemberwiseClone();
+            HistogramModel clone = (HistogramModel)MemberwiseClone();
             clone.intensityCounts = (ulong[])intensityCounts.Clone();
             clone.redCounts = (ulong[])redCounts.Clone();
             clone.greenCounts = (ulong[])greenCounts.Clone();

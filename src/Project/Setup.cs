@@ -300,8 +300,7 @@ namespace Project
 		/// </summary>
 		public object Clone()
 		{
-			Setup cloned = (Setup)MemberwiseClone();
-            return (cloned);
+			return (MemberwiseClone());
 		} // Clone()
 
 		/// <summary>

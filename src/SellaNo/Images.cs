@@ -334,8 +334,7 @@ namespace SellaNo
 
 		public object Clone()
 		{
-			object ret = this.MemberwiseClone();
-			return ret;
+			return this.MemberwiseClone();
 		}
 	}
 
@@ -426,9 +425,7 @@ namespace SellaNo
 		{
 			using (FileStream fs = File.Create(logFile))
 			{
-				// Same text as xmlNameSpace; the two must stay identical or LoadImageLog will not
-				// match the root element of saved files.
-				XmlSerializer xs = new XmlSerializer(typeof(ImageLog), "http://www.photo-sequencer.example");
+				XmlSerializer xs = new XmlSerializer(typeof(ImageLog), xmlNameSpace);
 				xs.Serialize(fs, this);
 			}
 		}
