@@ -31,9 +31,9 @@ namespace Options
 		public Opts()
 		{
 			// Get paths
-			string companyName = Assembly.GetExecutingAssembly().GetName().Name;
+			string assemblyName = Assembly.GetExecutingAssembly().GetName().Name;
 			// option for allusers-specific location:
-			pathName = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + companyName;
+			pathName = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + assemblyName;
 
 			// pathName is rebuilt from the folder on every construction, so an assembly named X
 			// gives folder X under common application data and file X_Options.xml in it; a failed
@@ -49,7 +49,7 @@ namespace Options
 				}
 			}
 			folderPath = String.Copy(pathName);
-			pathName = pathName + "\\" + companyName + "_Options.xml";
+			pathName = pathName + "\\" + assemblyName + "_Options.xml";
 
 			debugOpts = new DebugOptions();
 			mainOpts = new MainOptions();
