@@ -639,8 +639,8 @@ namespace CameraInterop
 						// size. The result of this call is not checked before sImageInfo is used.
 						err = this.ReadImageInfo(sImage, CameraApi.ImageType.Thumbnail, out sImageInfo);
 						CameraApi.Dimension sThumbSize;
-						// Height comes from Bounds.Bottom and Width from Bounds.Right; they are the
-						// bitmap's width and height.
+						// Width comes from Bounds.Right and Height from Bounds.Bottom; they also give
+						// the bitmap's size.
 						sThumbSize.Height = sImageInfo.Bounds.Bottom;
 						sThumbSize.Width = sImageInfo.Bounds.Right;
 						// The buffer size is the product of ComponentCount and both dimensions. For

@@ -1782,8 +1782,8 @@ namespace CameraSdk
 
 		/// <summary>
 		/// The fields are laid out in declaration order: Width, Height, ComponentCount and
-		/// ComponentDepth at offsets 0 to 12, Bounds from 16 to 31, then Flags at 32 and Count at 36, for 40 bytes in
-		/// all.
+		/// ComponentDepth at offsets 0 to 12, Bounds from 16 to 31, then Flags at 32 and Count at
+		/// 36, for 40 bytes in all.
 		/// </summary>
 		public struct ShutterInfo
 		{
